@@ -1,0 +1,12 @@
+using UnityEngine;
+public class PurchaseManagerAmazon : MonoBehaviour
+{
+
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}

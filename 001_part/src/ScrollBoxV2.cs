@@ -1,0 +1,105 @@
+using UnityEngine;
+
+public class ShowOverlay : MonoBehaviour {
+  // Use this for initialization
+  void Start () {
+  }
+
+  // Update is called once per frame
+  void Update () {
+  }
+
+  /// <summary>
+  /// Opens the popup through the BuySkin on this object's parent.
+  /// </summary>
+  void OnMouseDown() {
+    AudioBank.RecieveSound(1,false);
+    transform.parent.gameObject.GetComponent<BuySkin>().PopUp.SetActive(true);
+  }
+}
+
+public class CloseOverlay : MonoBehaviour {
+  // Use this for initialization
+  void Start () {
+  }
+
+  // Update is called once per frame
+  void Update () {
+  }
+
+  /// <summary>
+  /// Hides the parent, which is the popup this button sits in.
+  /// </summary>
+  void OnMouseDown() {
+    AudioBank.RecieveSound(1,false);
+    transform.parent.gameObject.SetActive(false);
+  }
+}
+
+public class MenuMoveButtons : MonoBehaviour {
+  public string SendMessage;
+  public GameObject otherArrow;
+  // Use this for initialization
+  void Start () {
+  }
+
+  // Update is called once per frame
+  void Update () {
+  }
+
+  /// <summary>
+  /// Swaps this arrow for its partner and sends the method named in SendMessage to "ShopHolder";
+  /// nothing fails if no receiver exists.
+  /// </summary>
+  void OnMouseDown() {
+    otherArrow.SetActive(true);
+    gameObject.SetActive(false);
+    GameObject.Find("ShopHolder").SendMessage(SendMessage,SendMessageOptions.DontRequireReceiver);
+  }
+}
+
+public class ScrollBoxV2 : MonoBehaviour {
+
+  public Transform target;
+  public float speed = 1f;
+  public float smooth = 5f;
+  private Vector3 touchPos;
+
+  void Start() {
+  }
+
+  void Update()  {
+  }
+    void OnMouseDown() {
+    }
+
+    /// <summary>
+    /// Runs on every frame the pointer is over the box, not only on a click.
+    /// </summary>
+    void OnMouseOver() {
+      // ray cast code used to make the menu scroll to the location you touch
+      RaycastHit hit;
+
+      Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+
+      // The ray reaches 100 units and needs a 3D collider on this object.
+      if (Physics.Raycast(ray, out hit, 100))
+      {
+        if(hit.collider.gameObject == gameObject)
+        {
+          // The hit point is converted to the box's local space, so only its x offset moves the
+          // box.
+          Vector3 clickPos = hit.transform.InverseTransformPoint(hit.point);
+          // needed so that the object won't move on other x/y axis
+          clickPos.y = transform.localPosition.y;
+          clickPos.z = transform.localPosition.z;
+
+          // Shifting by the negative offset brings the touched point toward the origin; a lerp
+          // factor of 1 jumps straight there.
+          Vector3 screenDestination = transform.localPosition - clickPos;
+          // for no smoothing
+          transform.localPosition = Vector3.Lerp(transform.localPosition, screenDestination, 1);
+        }
+      }
+  }
+}
