@@ -855,7 +855,7 @@ public class LevelManager : MonoBehaviour
 		// Reset PC
 		PC.GetComponent<PCMovement>().pcTarget = pcStartBase;
 		PC.GetComponent<CircleCollider2D> ().radius = 1.2f;
-		GetComponent<updateScore>().UpdateScore();
+		UpdateScore();
 		removeBars = false;
 
 		// Reset score and streak
