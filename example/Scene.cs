@@ -40,8 +40,11 @@ public static class Scene
 		Make("Pointer", Vector3.zero, coinSpawn.transform).AddComponent<PointParticle>();
 
 		var itemSpawn = Prefab("ItemSpawnEffect");
-		Sound(itemSpawn, "itemSpawn", 0.5f);
-		itemSpawn.AddComponent<audioDestroy>();
+		itemSpawn.AddComponent<ParticleSystem>();
+		itemSpawn.AddComponent<destroyItemParticle>();
+		var itemSound = Make("ItemSpawnSound", Vector3.zero, itemSpawn.transform);
+		Sound(itemSound, "itemSpawn", 0.5f);
+		itemSound.AddComponent<audioDestroy>();
 
 		GameObject PowerUp(string name, string tag)
 		{
@@ -64,6 +67,7 @@ public static class Scene
 
 		var resurrectParticle = Prefab("ResurrectParticle");
 		Add<ParticleSystem>(resurrectParticle, p => p.duration = 1);
+		resurrectParticle.AddComponent<destroyAnimation>();
 
 		var fireBall = Prefab("FireBall");
 		fireBall.AddComponent<Rigidbody2D>();
@@ -255,6 +259,7 @@ public static class Scene
 			Circle(ball, 0.5f, false);
 			Make("BallMesh", ball.transform.position, ball.transform).AddComponent<MeshRenderer>();
 			ball.AddComponent<BallBounceJava>();
+			ball.AddComponent<LockRotation>();
 		}
 
 		// Loadout
@@ -297,7 +302,8 @@ public static class Scene
 		holder.AddComponent<ShopMovementV2>();
 		var coinsMenu = Make("CoinsMenu", Shop);
 		Button<increaseCoins>("CoinsButton", Shop + new Vector3(0, 5, -1), coinsMenu.transform);
-		Add<ScrollBoxV2>(Make("ScrollBoxV2", Shop + new Vector3(0, -6, -1), coinsMenu.transform), s => s.target = coinsMenu.transform)
+		var coinStrip = Make("CoinStrip", Shop + new Vector3(0, -6, -1), coinsMenu.transform);
+		Add<ScrollBoxV2>(Make("ScrollBoxV2", coinStrip.transform.position, coinStrip.transform), s => s.target = coinStrip.transform)
 			.gameObject.AddComponent<BoxCollider>().Set(b => b.size = new Vector3(30, 4, 1));
 		coinsMenu.SetActive(false);
 		GameObject Tab(string name, string shows, string other, GameObject box, GameObject otherBox, bool hidePressed, float x)
@@ -326,8 +332,7 @@ public static class Scene
 		box3.AddComponent<BoxCollider>().size = new Vector3(20, 3, 1);
 		var fireParent = Make("FireParent", Shop + new Vector3(30, -14, -1), holder.transform);
 		Sprite(fireParent);
-		var preview = Button<FireSkin>("FirePreviewButton", Shop + new Vector3(30, -10, -1), holder.transform);
-		preview.AddComponent<MeshRenderer>().enabled = false;
+		Button<FireSkin>("FirePreviewButton", Shop + new Vector3(30, -10, -1), holder.transform).GetComponent<SpriteRenderer>().enabled = false;
 
 		var skinsBox = Make("SkinsBox", Shop, holder.transform);
 		var skins = new[] { ("Default", defaultSkin, 0f), ("Gold", goldSkin, 500f), ("Fire", fireSkin, 750f), ("God", godSkin, 1000f), ("Electricity", electricSkin, 1250f), ("Disco", discoSkin, 1500f) };

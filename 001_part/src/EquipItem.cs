@@ -208,6 +208,7 @@ public class EquipItem : MonoBehaviour
                 if (go.gameObject == item.gameObject)
                 {
                     GameManager.Money += Cost;
+                    storeTempCost -= Cost;
                     gameManagerScript.perkedUsed--;
                     itemManagerScript.li_equippedPowerUps.RemoveAt(i);
                     if (guiSymbol != null)
