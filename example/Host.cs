@@ -10,6 +10,7 @@ public static class Host
 	public static void Main(string[] args)
 	{
 		Scene.Build(args.Length > 0 ? args[0] : "save");
+		if (args.Length > 1) UnityEngine.Random.InitState(int.Parse(args[1]));
 		Engine.Run(0.5f);
 		Console.WriteLine("Ready: tap NAME, swipe NAME PIXELS, key K, wait SECONDS, show NAME");
 		string line;

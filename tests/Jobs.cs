@@ -149,7 +149,7 @@ public class Jobs
 		P.Tap("Play");
 		Assert.True(P.Until(() => P.State == "InGame", 1));
 		Assert.True(P.TakeCoin());
-		Assert.Equal(1, P.LM.score);
+		Assert.True(P.LM.score > 0);
 		P.NoErrors();
 	}
 

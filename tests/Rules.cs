@@ -12,7 +12,7 @@ public class Rules
 	[Fact]
 	public void CoinValueStepsEvery10PointsAndStartsOverEachRound()
 	{
-		P.Start(5, P.Saved("Coins f 500"));
+		P.Start(15, P.Saved("Coins f 500"));
 		P.Round();
 		P.Score(10);
 		Assert.Equal(10, P.LM.score);

@@ -36,12 +36,24 @@ public class BallMovement : MonoBehaviour
 		}
 	}
 
-	// Turn back when leaving the play area
+	// Turn back into the play area across the side that was left
 	void OnTriggerExit2D(Collider2D other)
 	{
 		if (other.gameObject.name == "Border")
 		{
-			rb.velocity = -rb.velocity;
+			Vector2 away = transform.position - other.transform.position;
+			Vector2 half = other.GetComponent<BoxCollider2D>().size / 2;
+			Vector2 velocity = rb.velocity;
+
+			if (Mathf.Abs(away.x) > half.x)
+			{
+				velocity.x = -Mathf.Sign(away.x) * Mathf.Abs(velocity.x);
+			}
+			if (Mathf.Abs(away.y) > half.y)
+			{
+				velocity.y = -Mathf.Sign(away.y) * Mathf.Abs(velocity.y);
+			}
+			rb.velocity = velocity;
 		}
 	}
 }

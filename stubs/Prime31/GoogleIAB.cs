@@ -45,10 +45,7 @@ namespace Prime31
         public static event Action<string> consumePurchaseFailedEvent;
 
         internal static void RaiseBillingSupported() { billingSupportedEvent?.Invoke(); }
-        internal static void RaiseBillingNotSupported(string error) { billingNotSupportedEvent?.Invoke(error); }
         internal static void RaiseQueryInventorySucceeded(List<GooglePurchase> purchases, List<GoogleSkuInfo> skus) { queryInventorySucceededEvent?.Invoke(purchases, skus); }
-        internal static void RaiseQueryInventoryFailed(string error) { queryInventoryFailedEvent?.Invoke(error); }
-        internal static void RaisePurchaseCompleteAwaitingVerification(string data, string signature) { purchaseCompleteAwaitingVerificationEvent?.Invoke(data, signature); }
         internal static void RaisePurchaseSucceeded(GooglePurchase purchase) { purchaseSucceededEvent?.Invoke(purchase); }
         internal static void RaisePurchaseFailed(string error) { purchaseFailedEvent?.Invoke(error); }
         internal static void RaiseConsumePurchaseSucceeded(GooglePurchase purchase) { consumePurchaseSucceededEvent?.Invoke(purchase); }
