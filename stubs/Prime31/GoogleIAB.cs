@@ -32,6 +32,8 @@ namespace Prime31
         }
     }
 
+    // The game listens to every event; the unpaid store never raises some of them.
+#pragma warning disable CS0067
     public static class GoogleIABManager
     {
         public static event Action billingSupportedEvent;
@@ -43,6 +45,7 @@ namespace Prime31
         public static event Action<string> purchaseFailedEvent;
         public static event Action<GooglePurchase> consumePurchaseSucceededEvent;
         public static event Action<string> consumePurchaseFailedEvent;
+#pragma warning restore CS0067
 
         internal static void RaiseBillingSupported() { billingSupportedEvent?.Invoke(); }
         internal static void RaiseQueryInventorySucceeded(List<GooglePurchase> purchases, List<GoogleSkuInfo> skus) { queryInventorySucceededEvent?.Invoke(purchases, skus); }

@@ -11,7 +11,6 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5;
 		public float nearClipPlane = 0.3f;
 
@@ -168,7 +167,7 @@ namespace UnityEngine
 	{
 		public static Matrix4x4 matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, Vector3.one);
 		static readonly Stack<Rect> groups = new Stack<Rect>();
-		/// <summary>Kept for tests: each texture drawn and the width its group lets show.</summary>
+		/// <summary>Kept for tests: each texture drawn in the last frame and the width its group lets show.</summary>
 		public static readonly List<(Texture texture, float width)> drawn = new List<(Texture, float)>();
 
 		public static void BeginGroup(Rect position) => groups.Push(position);

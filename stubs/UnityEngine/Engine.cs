@@ -86,6 +86,7 @@ namespace UnityEngine
 			}
 			coroutines.RemoveAll(c => c.done);
 			Broadcast("LateUpdate");
+			GUI.drawn.Clear();
 			Broadcast("OnGUI");
 			foreach (var pair in doomed.Where(p => p.Value <= Time.time + 1e-5f).ToList())
 			{
@@ -264,15 +265,15 @@ namespace UnityEngine
 			return go;
 		}
 
-		// Scripts copy their public and [SerializeField] fields, the engine's own components all of
-		// theirs, as Unity's serialization does.
+		// Scripts copy their public fields, the engine's own components all of theirs, as Unity's
+		// serialization does.
 		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
 		{
 			if (from is Behaviour b) ((Behaviour)to).isEnabled = b.isEnabled;
 			bool script = from is MonoBehaviour;
 			for (Type t = from.GetType(); t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (!script || f.IsPublic || f.IsDefined(typeof(SerializeField)))
+					if (!script || f.IsPublic)
 						f.SetValue(to, Remap(f.GetValue(from), map));
 		}
 
@@ -310,7 +311,6 @@ namespace UnityEngine
 	{
 		public Vector2 position { get; set; }
 		public TouchPhase phase { get; set; }
-		public int fingerId { get; set; }
 	}
 
 	public static class Input

@@ -12,9 +12,6 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)]
 	public class HideInInspector : Attribute { }
 
-	[AttributeUsage(AttributeTargets.Field)]
-	public class SerializeField : Attribute { }
-
 	public class Object
 	{
 		internal bool destroyed;
@@ -181,8 +178,6 @@ namespace UnityEngine
 			if (!c.done) Engine.coroutines.Add(c);
 			return c;
 		}
-
-		public void StopAllCoroutines() => Engine.coroutines.RemoveAll(c => c.owner == this);
 	}
 
 	public class Transform : Component, IEnumerable
@@ -214,8 +209,6 @@ namespace UnityEngine
 
 		internal void Detach() { parentTransform?.children.Remove(this); parentTransform = null; }
 
-		public int childCount => children.Count;
-		public Transform GetChild(int index) => children[index];
 		public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
 		public Vector3 position

@@ -15,10 +15,9 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center;
 		public Vector3 size = Vector3.one;
 
-		internal Vector3 Center => transform.TransformPoint(center);
+		internal Vector3 Center => transform.position;
 		internal Vector3 Half
 		{
 			get { Vector3 s = Vector3.Scale(size, transform.lossyScale) / 2; return new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)); }
@@ -48,12 +47,11 @@ namespace UnityEngine
 
 	public struct ContactPoint
 	{
-		public Vector3 point, normal;
+		public Vector3 normal;
 	}
 
 	public class Collision
 	{
-		public GameObject gameObject;
 		public ContactPoint[] contacts;
 	}
 
@@ -62,7 +60,6 @@ namespace UnityEngine
 		public Transform transform => collider ? collider.transform : null;
 		public Collider collider { get; internal set; }
 		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
 	}
 
 	public static class Physics
@@ -97,7 +94,7 @@ namespace UnityEngine
 				}
 				if (miss || near >= best) continue;
 				best = near;
-				hit = new RaycastHit { collider = box, point = ray.origin + ray.direction * near, distance = near };
+				hit = new RaycastHit { collider = box, point = ray.origin + ray.direction * near };
 			}
 			return hit.collider;
 		}
@@ -135,14 +132,14 @@ namespace UnityEngine
 					// The normal runs along the axis of least overlap, pointing at the object told.
 					Vector3 n = depth.x <= depth.y && depth.x <= depth.z ? new Vector3(Math.Sign(d.x), 0, 0)
 						: depth.y <= depth.z ? new Vector3(0, Math.Sign(d.y), 0) : new Vector3(0, 0, Math.Sign(d.z));
-					Collide(boxes[i], boxes[j], n);
-					Collide(boxes[j], boxes[i], -n);
+					Collide(boxes[i], n);
+					Collide(boxes[j], -n);
 				}
 			collisions = now3D;
 		}
 
-		static void Collide(Collider self, Collider other, Vector3 normal) => Engine.Send(self.gameObject, "OnCollisionEnter",
-			new Collision { gameObject = other.gameObject, contacts = new[] { new ContactPoint { point = self.transform.position, normal = normal } } });
+		static void Collide(Collider self, Vector3 normal) => Engine.Send(self.gameObject, "OnCollisionEnter",
+			new Collision { contacts = new[] { new ContactPoint { normal = normal } } });
 
 		static void Pair(Collider2D a, Collider2D b, string message)
 		{
