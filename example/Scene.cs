@@ -300,7 +300,7 @@ public static class Scene
 		Make("ShopPos2", Shop + new Vector3(-30, 0));
 		var holder = Make("ShopHolder", Shop);
 		holder.AddComponent<ShopMovementV2>();
-		var coinsMenu = Make("CoinsMenu", Shop);
+		var coinsMenu = Make("CoinsBox", Shop, Make("CoinsMenu", Shop).transform);
 		Button<increaseCoins>("CoinsButton", Shop + new Vector3(0, 5, -1), coinsMenu.transform);
 		var coinStrip = Make("CoinStrip", Shop + new Vector3(0, -6, -1), coinsMenu.transform);
 		Add<ScrollBoxV2>(Make("ScrollBoxV2", coinStrip.transform.position, coinStrip.transform), s => s.target = coinStrip.transform)
@@ -317,6 +317,7 @@ public static class Scene
 		Tab("CoinsTab", "Coins", "SkinsTab", coinsMenu, holder, true, -4);
 		var right = Button<MenuMoveButtons>("ArrowRight", Shop + new Vector3(32, 2, -1), null, b => b.SendMessage = "MoveLeft");
 		var left = Button<MenuMoveButtons>("ArrowLeft", Shop + new Vector3(-32, 2, -1), null, b => b.SendMessage = "MoveRight");
+		right.GetComponent<BoxCollider>().size = left.GetComponent<BoxCollider>().size = new Vector3(4, 4, 1);
 		right.GetComponent<MenuMoveButtons>().otherArrow = left;
 		left.GetComponent<MenuMoveButtons>().otherArrow = right;
 		right.AddComponent<disableArrows>();

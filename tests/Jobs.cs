@@ -308,7 +308,7 @@ public class Jobs
 		P.Start();
 		P.Tap("ShopMenuButton");
 		P.Tap("CoinsTab");
-		Assert.True(P.O("CoinsMenu").activeSelf);
+		Assert.True(P.O("CoinsBox").activeSelf);
 		Assert.False(P.O("ShopHolder").activeSelf);
 		Assert.False(P.Shown("ArrowRight"));
 		float x = P.O("ScrollBoxV2").transform.localPosition.x;
@@ -316,7 +316,7 @@ public class Jobs
 		Assert.NotEqual(x, P.O("ScrollBoxV2").transform.localPosition.x);
 		P.Tap("SkinsTab");
 		Assert.True(P.O("ShopHolder").activeSelf);
-		Assert.False(P.O("CoinsMenu").activeSelf);
+		Assert.False(P.O("CoinsBox").activeSelf);
 		Assert.True(P.Shown("ArrowRight"));
 		x = P.O("scrollBar").transform.localPosition.x;
 		Host.Swipe("scrollBar", 100);
