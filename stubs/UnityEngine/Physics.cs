@@ -64,7 +64,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		static HashSet<(Collider2D, Collider2D)> triggers = new HashSet<(Collider2D, Collider2D)>();
+		static List<(Collider2D, Collider2D)> triggers = new List<(Collider2D, Collider2D)>();
 		static HashSet<(Collider, Collider)> collisions = new HashSet<(Collider, Collider)>();
 
 		internal static void Clear() { triggers.Clear(); collisions.Clear(); }
@@ -106,16 +106,19 @@ namespace UnityEngine
 			foreach (var body in Live<Rigidbody2D>())
 				body.transform.position += (Vector3)(body.velocity * Time.deltaTime);
 
-			var now2D = new HashSet<(Collider2D, Collider2D)>();
+			// Pairs are kept in scene order, so that the messages come in the same order every run.
+			var now2D = new List<(Collider2D, Collider2D)>();
 			var shapes = Live<Collider2D>().Where(c => c.enabled).ToList();
 			for (int i = 0; i < shapes.Count; i++)
 				for (int j = i + 1; j < shapes.Count; j++)
 					if ((shapes[i].isTrigger || shapes[j].isTrigger) && shapes[i].gameObject != shapes[j].gameObject && Overlap(shapes[i], shapes[j]))
 						now2D.Add((shapes[i], shapes[j]));
+			var before = new HashSet<(Collider2D, Collider2D)>(triggers);
+			var after = new HashSet<(Collider2D, Collider2D)>(now2D);
 			foreach (var pair in now2D)
-				Pair(pair.Item1, pair.Item2, triggers.Contains(pair) ? "OnTriggerStay2D" : "OnTriggerEnter2D");
+				Pair(pair.Item1, pair.Item2, before.Contains(pair) ? "OnTriggerStay2D" : "OnTriggerEnter2D");
 			// Only colliders still in play are told that they parted.
-			foreach (var pair in triggers.Where(p => !now2D.Contains(p) && shapes.Contains(p.Item1) && shapes.Contains(p.Item2)))
+			foreach (var pair in triggers.Where(p => !after.Contains(p) && shapes.Contains(p.Item1) && shapes.Contains(p.Item2)))
 				Pair(pair.Item1, pair.Item2, "OnTriggerExit2D");
 			triggers = now2D;
 
