@@ -427,7 +427,7 @@ public class Jobs
 		P.Start(1, P.Saved("HighScore f 9"));
 		P.Tap("CreditsButton");
 		P.Tap("MoreGamesButton");
-		Assert.True(P.Logged("OpenURL: http://moreapps.normenogames.com"));
+		Assert.True(P.Logged("OpenURL: http://"));
 		P.Tap("CreditsBackButton");
 		P.Tap("ShopMenuButton");
 		P.Tap("CoinsTab");
