@@ -249,8 +249,9 @@ public static class Scene
 		foreach (var (place, size) in walls) Add<BoxCollider>(Make("MenuWall", Game + place + new Vector3(0, 0, 3), m2), b => b.size = size);
 		var enter = new Material { color = new Color(1, 0.3f, 0.3f) };
 		var exit = new Material();
-		Add<colorChangeOnMenu>(Make("MenuColourZone", Game + new Vector3(0, 0, 3), m2), c => { c.enterMaterial = enter; c.exitMaterial = exit; })
-			.gameObject.AddComponent<BoxCollider2D>().Set(b => { b.size = new Vector2(20, 12); b.isTrigger = true; });
+		var zone = Make("MenuColourZone", Game + new Vector3(0, 0, 3), m2);
+		Add<colorChangeOnMenu>(zone, c => { c.enterMaterial = enter; c.exitMaterial = exit; });
+		Add<BoxCollider2D>(zone, b => { b.size = new Vector2(20, 12); b.isTrigger = true; });
 		for (int i = 0; i < 3; i++)
 		{
 			var ball = Make("MenuBall", Game + new Vector3(-20 + i * 18, -8 + i * 7, 3), null, "menuDeathBall");
@@ -303,8 +304,9 @@ public static class Scene
 		var coinsMenu = Make("CoinsBox", Shop, Make("CoinsMenu", Shop).transform);
 		Button<increaseCoins>("CoinsButton", Shop + new Vector3(0, 5, -1), coinsMenu.transform);
 		var coinStrip = Make("CoinStrip", Shop + new Vector3(0, -6, -1), coinsMenu.transform);
-		Add<ScrollBoxV2>(Make("ScrollBoxV2", coinStrip.transform.position, coinStrip.transform), s => s.target = coinStrip.transform)
-			.gameObject.AddComponent<BoxCollider>().Set(b => b.size = new Vector3(30, 4, 1));
+		var box2 = Make("ScrollBoxV2", coinStrip.transform.position, coinStrip.transform);
+		Add<ScrollBoxV2>(box2, s => s.target = coinStrip.transform);
+		box2.AddComponent<BoxCollider>().size = new Vector3(30, 4, 1);
 		coinsMenu.SetActive(false);
 		GameObject Tab(string name, string shows, string other, GameObject box, GameObject otherBox, bool hidePressed, float x)
 		{
@@ -323,8 +325,9 @@ public static class Scene
 		right.AddComponent<disableArrows>();
 		left.AddComponent<disableArrows>();
 		left.SetActive(false);
-		Add<scrollBar>(Make("scrollBar", Shop + new Vector3(-14, -14, -1), holder.transform), s => { })
-			.gameObject.AddComponent<BoxCollider>().Set(b => b.size = new Vector3(20, 3, 1));
+		var bar = Make("scrollBar", Shop + new Vector3(-14, -14, -1), holder.transform);
+		bar.AddComponent<scrollBar>();
+		bar.AddComponent<BoxCollider>().size = new Vector3(20, 3, 1);
 		var strip = Make("ScrollArea", Shop + new Vector3(14, -14, -1), holder.transform);
 		var stops = new[] { -8, 0, 8 }.Select(x => Make("ScrollStop", strip.transform.position + new Vector3(x, 0), strip.transform)).ToArray();
 		var box3 = Make("scollBoxV3", strip.transform.position, strip.transform);
@@ -376,8 +379,6 @@ public static class Scene
 		set(c);
 		return c;
 	}
-
-	static T Set<T>(this T c, Action<T> set) { set(c); return c; }
 
 	static GameObject Sprite(GameObject go, bool shown = true)
 	{
