@@ -241,7 +241,7 @@ public static class Scene
 		Button<ShopButton>("StatsButton", Game + new Vector3(-21, -12, -1), m2, b => b.setState = "Stats");
 		Button<ShopButton>("CreditsButton", Game + new Vector3(-7, -12, -1), m2, b => b.setState = "Credits");
 		Button<audioButton>("MusicButton", Game + new Vector3(7, -12, -1), m2, a => a.isMusic = true).GetComponent<SpriteRenderer>().enabled = false;
-		Button<audioButton>("SoundButton", Game + new Vector3(21, -12, -1), m2);
+		Button<audioButton>("SoundButton", Game + new Vector3(21, -12, -1), m2).GetComponent<SpriteRenderer>().enabled = false;
 		Text("WalletMenu", Game + new Vector3(24, 17, -1), m2, "").AddComponent<UpdateMoneyGUI>();
 		Sprite(Make("CoinsGreenHome", Game + new Vector3(24, 17, -1.1f), m2), false);
 		// Bouncing balls behind the buttons, walls at the view's edge, a zone that colours them

@@ -56,6 +56,7 @@ public class Jobs
 		Assert.Equal(250, GameManager.Money);
 		Assert.Equal(0, P.GM.perkedUsed);
 		Assert.False(P.Shown("ShieldSymbol"));
+		P.C<EquipItem>("BombBox").guiSymbol = null;
 		P.Tap("BombBox");
 		int denied = P.Count(": denied");
 		P.Tap("SlowTimeBox");
@@ -122,6 +123,8 @@ public class Jobs
 		Assert.Equal(score, P.GM.highScore);
 		Assert.Equal(score, PlayerPrefs.GetFloat("HighScore"));
 		Assert.True(P.O("newAnimationParent").activeSelf);
+		LevelManager.flashRed = true;
+		Assert.True(P.Until(() => P.C<SpriteRenderer>("CoinsGreenResults").color.a > 0.5f, 1));
 		P.NoErrors();
 	}
 
@@ -274,6 +277,10 @@ public class Jobs
 		Assert.Equal("Bought", P.C<BuySkin>("DefaultSkinTile").state);
 		Assert.Equal("Disco", P.PC.skinChosen);
 		Assert.Equal("discoTheme", P.C<AudioSource>("Main Camera").clip.name);
+		P.C<BuySkin>("DefaultSkinTile").ChangeState();
+		Assert.Equal("Bought", P.C<BuySkin>("DiscoSkinTile").state);
+		Assert.Equal("Default", P.PC.skinChosen);
+		P.C<BuySkin>("DiscoSkinTile").ChangeState();
 		P.Tap("ShopBackButton");
 		P.Round();
 		Assert.Equal(45, P.PC.speed);
@@ -311,19 +318,22 @@ public class Jobs
 		Assert.True(P.O("CoinsBox").activeSelf);
 		Assert.False(P.O("ShopHolder").activeSelf);
 		Assert.False(P.Shown("ArrowRight"));
-		float x = P.O("ScrollBoxV2").transform.localPosition.x;
+		P.O("ScrollBoxV2").transform.localPosition = new Vector3(0, 1, 0);
 		Host.Swipe("ScrollBoxV2", 100);
-		Assert.NotEqual(x, P.O("ScrollBoxV2").transform.localPosition.x);
+		Assert.NotEqual(0, P.O("ScrollBoxV2").transform.localPosition.x);
+		Assert.Equal(1, P.O("ScrollBoxV2").transform.localPosition.y);
 		P.Tap("SkinsTab");
 		Assert.True(P.O("ShopHolder").activeSelf);
 		Assert.False(P.O("CoinsBox").activeSelf);
 		Assert.True(P.Shown("ArrowRight"));
-		x = P.O("scrollBar").transform.localPosition.x;
+		float x = P.O("scrollBar").transform.localPosition.x;
 		Host.Swipe("scrollBar", 100);
 		Assert.True(P.O("scrollBar").transform.localPosition.x > x);
+		Application.targetFrameRate = 10; // a slow device: steps of 5 units
 		Host.Swipe("scollBoxV3", 100);
 		Assert.True(P.Until(() => P.C<scollBoxV3>("scollBoxV3").lastPos == 2, 2));
 		P.Near(P.C<scollBoxV3>("scollBoxV3").movePoints[2].transform.position, P.O("scollBoxV3").transform.position);
+		Application.targetFrameRate = 50;
 		P.Tap("ArrowRight");
 		Assert.True(P.Until(() => P.O("ShopHolder").transform.position.x == P.O("ShopPos2").transform.position.x, 3));
 		Assert.True(P.O("ArrowLeft").activeSelf && !P.O("ArrowRight").activeSelf);
@@ -360,6 +370,10 @@ public class Jobs
 	public void J14_LeaderboardSignsInAndShowsPostedScore()
 	{
 		P.Start();
+		Social.Active = new RefusedSignIn();
+		P.Tap("LeaderboardButton");
+		Assert.False(LeaderBoardManager.LoggedOn);
+		GooglePlayGames.PlayGamesPlatform.Activate();
 		P.Round();
 		P.Die();
 		int score = P.LM.score;
@@ -404,7 +418,7 @@ public class Jobs
 		P.Tap("MusicButton");
 		Assert.True(music.isPlaying && music.volume > 0);
 		P.Tap("SoundButton");
-		Assert.True(P.LM.disableAudio);
+		Assert.True(P.LM.disableAudio && P.Shown("SoundButton"));
 		int sounds = P.Count("Audio LevelManager");
 		P.Round();
 		Assert.True(P.Until(() => P.O("CoinSpawnEffect(Clone)"), 1));
@@ -453,6 +467,11 @@ public class Jobs
 		P.Wait(5);
 		float x = ball.transform.position.x - GameX;
 		Assert.InRange(x, -34, 31);
+		var bounce = ball.GetComponent<BallBounceJava>();
+		bounce.velocity = new Vector3(1, -1, 0);
+		var floor = new ContactPoint { normal = Vector3.up };
+		bounce.OnCollisionEnter(new Collision { contacts = new[] { floor, floor } });
+		Assert.Equal(new Vector3(1, 1, 0), bounce.velocity);
 		Assert.True(P.Until(() => P.O("MenuBall").GetComponentInChildren<MeshRenderer>().material.color.g < 0.5f, 20));
 		P.Tap("ShopMenuButton");
 		P.Tap("FirePreviewButton");
@@ -476,9 +495,11 @@ public class Jobs
 		var text = P.O("ScoreText(Clone)");
 		Assert.True(P.Until(() => !text, 1));
 		GUI.drawn.Clear();
-		for (int i = 0; i < 4; i++) P.C<powerBar>("BombGauge").IncreaseBar();
+		for (int i = 0; i < 2; i++) P.C<powerBar>("BombGauge").IncreaseBar();
 		Engine.Frame();
-		Assert.Contains(GUI.drawn, d => d.texture.name == "gaugeFull");
+		Assert.Contains(GUI.drawn, d => d.texture.name == "gaugeFull" && d.width > 100);
+		for (int i = 0; i < 2; i++) P.C<powerBar>("BombGauge").IncreaseBar();
+		Engine.Frame();
 		Engine.Frame();
 		Assert.True(P.LM.bombActive);
 		Assert.True(P.Shown("TextMesh"));
@@ -491,4 +512,13 @@ public class Jobs
 		Assert.NotEqual(a, P.C<SpriteRenderer>("shieldLight").material.color.a);
 		P.NoErrors();
 	}
+}
+
+/// <summary>A sign-in service that says no.</summary>
+class RefusedSignIn : UnityEngine.SocialPlatforms.ISocialPlatform, UnityEngine.SocialPlatforms.ILocalUser
+{
+	public UnityEngine.SocialPlatforms.ILocalUser localUser => this;
+	public bool authenticated => false;
+	public void Authenticate(System.Action<bool> callback) => callback(false);
+	public void ReportScore(long score, string board, System.Action<bool> callback) => callback(false);
 }

@@ -62,6 +62,14 @@ public class Rules
 			P.Wait(3);
 			Assert.Equal(wallet + earned, GameManager.Money);
 		}
+		// Home while the coins fly to the wallet: added once
+		P.Round();
+		P.Die();
+		Assert.True(P.Until(() => P.C<Animation>("CoinsFromGame").isPlaying, 10));
+		(wallet, earned) = (GameManager.Money, P.LM.moneyEarnedInRound);
+		P.Tap("HomeButton");
+		P.Wait(3);
+		Assert.Equal(wallet + earned, GameManager.Money);
 		P.NoErrors();
 	}
 

@@ -129,8 +129,7 @@ public class BuySkin : MonoBehaviour {
   }
 
   /// <summary>
-  /// Setting a sibling to "Bought" and calling ChangeState on it makes that sibling "Equipped"
-  /// again, so equipping here can recurse among siblings.
+  /// Equips a bought skin; an equipped sibling goes back to "Bought", as in SetToEquipped.
   /// </summary>
   public void ChangeState(){
     if(state == "Not Purchased" ){
@@ -143,7 +142,7 @@ public class BuySkin : MonoBehaviour {
           BuySkin bs = child.GetComponent<BuySkin>();
           if(bs.state == "Equipped"){
             bs.state = "Bought";
-            bs.ChangeState();
+            bs.SetBought();
           }
         }
       }

@@ -75,8 +75,11 @@ public class EquipItem : MonoBehaviour
     public void Reset()
     {
         guiNotSelected.GetComponent<SpriteRenderer>().enabled = true;
-        guiSymbol.GetComponent<SpriteRenderer>().enabled = false;
-        guiSymbol.GetComponentInChildren<SpriteRenderer>().enabled = false;
+        if (guiSymbol != null)
+        {
+            guiSymbol.GetComponent<SpriteRenderer>().enabled = false;
+            guiSymbol.GetComponentInChildren<SpriteRenderer>().enabled = false;
+        }
         boxOutline.GetComponent<SpriteRenderer>().enabled = false;
 		textBlue.renderer.enabled = false;
 		whiteBorder.GetComponent<SpriteRenderer>().enabled = true;
@@ -95,15 +98,18 @@ public class EquipItem : MonoBehaviour
             boxOutline.GetComponent<SpriteRenderer>().enabled = false;
 			whiteBorder.GetComponent<SpriteRenderer>().enabled = true;
         }
-        else if( gameManagerScript.GameState == "LoadOut" && guiSymbol != null)
+        else if( gameManagerScript.GameState == "LoadOut")
         {
         }
         else
         {
 			
             spriteRenderer.enabled = false;
-            guiSymbol.GetComponent<SpriteRenderer>().enabled = false;
-            guiSymbol.GetComponentInChildren<SpriteRenderer>().enabled = false;
+            if (guiSymbol != null)
+            {
+                guiSymbol.GetComponent<SpriteRenderer>().enabled = false;
+                guiSymbol.GetComponentInChildren<SpriteRenderer>().enabled = false;
+            }
             boxOutline.GetComponent<SpriteRenderer>().enabled = false;
 			textBlue.renderer.enabled = false;
 			whiteBorder.GetComponent<SpriteRenderer>().enabled = true;

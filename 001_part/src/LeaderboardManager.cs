@@ -14,9 +14,8 @@ public class LeaderBoardManager : MonoBehaviour {
 
 	public static void Init() {
 
-		// LoggedOn becomes true even when sign-in fails, because success is ignored.
 		Social.localUser.Authenticate((bool success) => {
-			LoggedOn = true;
+			LoggedOn = success;
 		});
 	}
 	

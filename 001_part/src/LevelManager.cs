@@ -232,8 +232,8 @@ public class LevelManager : MonoBehaviour
 		over10_2 = GameObject.Find("Over10_02");
 		over20_1 = GameObject.Find("Over20_01");
 		over20_2 = GameObject.Find("Over20_02");
-		over50_2 = GameObject.Find("Over50_01");
-		over50_1 = GameObject.Find("Over50_02");
+		over50_1 = GameObject.Find("Over50_01");
+		over50_2 = GameObject.Find("Over50_02");
 
 		// Set easter eggs to false
 		under10_1.GetComponent<SpriteRenderer>().enabled = false;
@@ -358,7 +358,7 @@ public class LevelManager : MonoBehaviour
 			Color temp = flashRedSprite.color;
 			temp.a = t;			
 			
-			// Alpha is only written back to the sprite when the flash ends, which sets it to 0.
+			flashRedSprite.color = temp;
 			if (lerp <= 0.1) 
 			{
 				t = 0;
@@ -534,20 +534,19 @@ public class LevelManager : MonoBehaviour
 
 			//Super quick but, if no animation then this is bad so craft player variable update function
 
-			if(!coinsToWalletAnimation.isPlaying && !playScoreToWalletOnce)
+			if(!addWalletAmountOnce)
 			{
-			
+				addWalletAmountOnce = true;
 				gameManagerScript.totalCoins += moneyEarnedInRound;	
 				SendCoinToGameManager();	
 			}
 		}
 		else if(buttonUsed == "Play")
 		{
-			// Unlike Home, Play does not check whether the wallet animation is playing, only
-			// whether it was triggered.
-			if(!playScoreToWalletOnce)
+			// As for Home, the coins are sent unless the wallet animation has already sent them.
+			if(!addWalletAmountOnce)
 			{
-			
+				addWalletAmountOnce = true;
 				gameManagerScript.totalCoins += moneyEarnedInRound;
 				SendCoinToGameManager();	
 			}

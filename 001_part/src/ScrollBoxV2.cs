@@ -91,8 +91,8 @@ public class ScrollBoxV2 : MonoBehaviour {
           // box.
           Vector3 clickPos = hit.transform.InverseTransformPoint(hit.point);
           // needed so that the object won't move on other x/y axis
-          clickPos.y = transform.localPosition.y;
-          clickPos.z = transform.localPosition.z;
+          clickPos.y = 0;
+          clickPos.z = 0;
 
           // Shifting by the negative offset brings the touched point toward the origin; a lerp
           // factor of 1 jumps straight there.

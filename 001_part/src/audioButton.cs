@@ -30,7 +30,7 @@ public class audioButton : MonoBehaviour
                 Camera.main.GetComponent<AudioSource>().volume = 0;
             }
             else
-                lm_script.disableAudio = false;
+                lm_script.disableAudio = true;
         }
         else
         {
@@ -40,7 +40,7 @@ public class audioButton : MonoBehaviour
                 Camera.main.GetComponent<AudioSource>().volume = 0.2f;
             }
             else
-                lm_script.disableAudio = true;
+                lm_script.disableAudio = false;
         }
     }
 }

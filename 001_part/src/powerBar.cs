@@ -56,7 +56,7 @@ public class powerBar : MonoBehaviour {
         GUI.BeginGroup(new Rect(pos.x, pos.y, size.x, size.y));
         GUI.DrawTexture(new Rect(0, 0, size.x, size.y), emptyTex);
         //increases bar fill-in
-          GUI.BeginGroup(new Rect(0, 0, size.x * -barDisplay , size.y));
+          GUI.BeginGroup(new Rect(0, 0, size.x * barDisplay , size.y));
           GUI.DrawTexture(new Rect(0, 0, size.x, size.y), fullTex);
           if (showgold == true)
           {

@@ -68,8 +68,8 @@ public class scollBoxV3 : MonoBehaviour
         
         else if(distance >= 1)
         {
-            // Slides at a fixed 50 units per second along local x.
-            transform.Translate(50 * Time.deltaTime, 0, 0);
+            // Slides at 50 units per second along local x, never past the point.
+            transform.Translate(Mathf.Min(50 * Time.deltaTime, distance), 0, 0);
         }
         
       }
@@ -89,7 +89,7 @@ public class scollBoxV3 : MonoBehaviour
         
         else if(distance >= 1)
         {
-            transform.Translate(-50 * Time.deltaTime, 0, 0);
+            transform.Translate(-Mathf.Min(50 * Time.deltaTime, distance), 0, 0);
         }
     }
 

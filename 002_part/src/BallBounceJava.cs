@@ -29,10 +29,13 @@ public class BallBounceJava : MonoBehaviour
     // Bounce!
     public virtual void OnCollisionEnter(Collision info)
     {
-        // Each contact reflects again, so two contacts with the same normal cancel out.
+        // A contact whose surface the ball already moves away from leaves it, so two contacts
+        // with the same normal reflect once.
         foreach (var contact in info.contacts)
         {
             var normalizedNormal = Vector3.Normalize(contact.normal);
+            if (Vector3.Dot(velocity, normalizedNormal) >= 0)
+                continue;
             // Reflects velocity about the unit normal; with the negation below this gives v -
             // 2(v·n)n. Example: v=(1,-1,0), n=(0,1,0) becomes (1,1,0).
             velocity = ( (2 * Vector3.Dot(velocity, normalizedNormal)) 
