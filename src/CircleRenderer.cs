@@ -24,7 +24,7 @@ public class CircleRenderer : MonoBehaviour
         line = gameObject.GetComponent<LineRenderer>();
         // Reserves segments + 1 vertices up front; CreatePoints then sets the count back to
         // segments.
-        line.SetVertexCount(segments + 1);;
+        line.SetVertexCount(segments + 1);
         // Local space keeps the ring's points fixed relative to this object, which follows PC.
         line.useWorldSpace = false;
         lineVertex = segments;

@@ -50,8 +50,7 @@ public class FireSkinPower : MonoBehaviour
     float RandRotation()
     {
         // The integer Range overload gives 0 to 359 degrees; 360 is excluded.
-        var rot = Random.Range(0, 360);
-        return rot;
+        return Random.Range(0, 360);
     }
 
 }

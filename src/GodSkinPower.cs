@@ -98,8 +98,7 @@ public class GodSkinPower : MonoBehaviour {
         {
             //Set camera shaker
             Handheld.Vibrate();
-            GameObject camera_shake = Camera.main.gameObject;
-            camera_shake.SendMessage("Shake", SendMessageOptions.DontRequireReceiver);
+            Camera.main.gameObject.SendMessage("Shake", SendMessageOptions.DontRequireReceiver);
 
             //Get PC movement script..
             PCMovement _pcMovement_Script = GetComponentInParent<PCMovement>();
@@ -130,9 +129,8 @@ public class GodSkinPower : MonoBehaviour {
     {
         //When PC was destroyed, spawn particle..
         PCMovement _pc_movement = GetComponentInParent<PCMovement>();
-        GameObject p_GameObj = Instantiate(_pc_movement.ps_DeathScene, transform.position,
+        deathParticle = Instantiate(_pc_movement.ps_DeathScene, transform.position,
         transform.rotation) as GameObject;
-        deathParticle = p_GameObj.gameObject;
 
         // Setting this starts the resurrect sequence in Update.
         bl_StartResurrect = true;
@@ -140,9 +138,8 @@ public class GodSkinPower : MonoBehaviour {
 
     public void SpawnResParticle()
     {
-        GameObject ps = Instantiate(resurrectParticle, spawnToBase.transform.position,
+        spawnedParticle = Instantiate(resurrectParticle, spawnToBase.transform.position,
         transform.rotation) as GameObject;
-        spawnedParticle = ps.gameObject;
     }
 
 }

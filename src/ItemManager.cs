@@ -150,7 +150,7 @@ public class ItemManager : MonoBehaviour
 					{
 						if(spawnParticleOnce == false)
 						{
-						GameObject go_spawnAnimation1 = Instantiate(spawnAnimation, lm_script.pointSpawns[chooseSpawnItem1].transform.position, lm_script.pointSpawns[chooseSpawnItem1].transform.rotation) as GameObject;
+						Instantiate(spawnAnimation, lm_script.pointSpawns[chooseSpawnItem1].transform.position, lm_script.pointSpawns[chooseSpawnItem1].transform.rotation);
 						spawnParticleOnce = true;
 						}
 						particleTimer -= Time.deltaTime;
@@ -231,8 +231,8 @@ public class ItemManager : MonoBehaviour
 					{
 					lm_script.pointSpawns[chooseSpawnItem1].GetComponent<SpawnerData>().isTaken = true;
 					lm_script.pointSpawns[chooseSpawnItem2].GetComponent<SpawnerData>().isTaken = true;
-					GameObject go_spawnAnimation1 = Instantiate(spawnAnimation, lm_script.pointSpawns[chooseSpawnItem1].transform.position, lm_script.pointSpawns[chooseSpawnItem1].transform.rotation) as GameObject;
-					go_spawnAnimation1 = Instantiate(spawnAnimation, lm_script.pointSpawns[chooseSpawnItem2].transform.position, lm_script.pointSpawns[chooseSpawnItem1].transform.rotation) as GameObject;
+					Instantiate(spawnAnimation, lm_script.pointSpawns[chooseSpawnItem1].transform.position, lm_script.pointSpawns[chooseSpawnItem1].transform.rotation);
+					Instantiate(spawnAnimation, lm_script.pointSpawns[chooseSpawnItem2].transform.position, lm_script.pointSpawns[chooseSpawnItem1].transform.rotation);
 					spawnParticleOnce = true;
 					}
 
@@ -293,7 +293,7 @@ public class ItemManager : MonoBehaviour
 						if (!lm_script.pointSpawns[chooseSpawner2].GetComponent<SpawnerData>().isTaken && foundPointSpawn == false)
 						{
 							lm_script.pointSpawns[chooseSpawner2].GetComponent<SpawnerData>().isTaken = true;
-							GameObject go_spawnAnimation2 = Instantiate(coinSpawnAnimation, lm_script.pointSpawns[chooseSpawner2].transform.position, lm_script.pointSpawns[chooseSpawner2].transform.rotation) as GameObject;
+							Instantiate(coinSpawnAnimation, lm_script.pointSpawns[chooseSpawner2].transform.position, lm_script.pointSpawns[chooseSpawner2].transform.rotation);
 						
 							foundPointSpawn = true;
 						

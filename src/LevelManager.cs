@@ -490,8 +490,8 @@ public class LevelManager : MonoBehaviour
 	{
 		AudioSource audio = GetComponent<AudioSource>();
 		
-		audio.GetComponent<AudioSource>().clip = GetComponent<SoundBank>().li_Sounds[0].audioClip;			
-		audio.GetComponent<AudioSource>().volume = 0.7f;				
+		audio.clip = GetComponent<SoundBank>().li_Sounds[0].audioClip;			
+		audio.volume = 0.7f;				
 				
 		audio.Play();		
 	}	
@@ -516,9 +516,7 @@ public class LevelManager : MonoBehaviour
 	public void UpdateScore()
 	{
 		// Number format		
-		string _score = "" + score; 
-
-		ScoreParent.GetComponent<TextMesh>().text = _score;
+		ScoreParent.GetComponent<TextMesh>().text = "" + score;
 		
 		gameManagerScript.totalPoints = gameManagerScript.totalPoints + 1;
 	}
@@ -570,7 +568,7 @@ public class LevelManager : MonoBehaviour
 			flashGreen = true;
 			goalTick.SetActive(true);
 			goalTick.GetComponent<SpriteRenderer>().enabled = true;
-			goalTick.GetComponent<Animation>().animation.Play();
+			goalTick.GetComponent<Animation>().Play();
 
 			goalComplete = false;
 			// The reward is taken from the last goal in li_usedGoals, which must be the goal just
@@ -597,8 +595,7 @@ public class LevelManager : MonoBehaviour
 			FuseAPI.RegisterCurrency (2, (int)moneyEarnedInRound);
 			FuseAPI.RegisterLevel (2);
 
-			float f_money = GameManager.Money;			
-			GameObject.Find ("CoinsResults").GetComponent<TextMesh>().text = "" + f_money;		
+			GameObject.Find ("CoinsResults").GetComponent<TextMesh>().text = "" + GameManager.Money;		
 			
 			scoreFromGameAnimation.Play ();
 			newAnimationPlayOnce = true;
@@ -618,7 +615,7 @@ public class LevelManager : MonoBehaviour
 				LeaderBoardManager.PostScore(score);
 				
 				newAnimation.SetActive(true);
-				newAnimation.GetComponentInChildren<Animation>().GetComponent<Animation>().Play();
+				newAnimation.GetComponentInChildren<Animation>().Play();
 				playHighScoreAnimation = true;
 										
 				if(GoalManager.goalID == 1) 
@@ -639,7 +636,7 @@ public class LevelManager : MonoBehaviour
 
 				LeaderBoardManager.PostScore(score);
 
-				newAnimation.GetComponentInChildren<Animation>().GetComponent<Animation>().Stop();
+				newAnimation.GetComponentInChildren<Animation>().Stop();
 				playHighScoreAnimation = true;
 				newAnimation.SetActive(false);
 				
@@ -765,8 +762,7 @@ public class LevelManager : MonoBehaviour
 	// Random number for easter egg
 	private int chooseTitle()
 	{
-		int _rnd = UnityEngine.Random.Range(0, 10);					
-		return _rnd;
+		return UnityEngine.Random.Range(0, 10);
 	}
 	
 	// How money is incremented, could be improved to be a wallet... but need to think
@@ -805,13 +801,13 @@ public class LevelManager : MonoBehaviour
 	public void playGUIAnimation()
 	{				
 		Animation Anim = GameObject.Find("ItemAreaGUI").GetComponent<Animation>();		
-		Anim.animation.CrossFade("ItemHolderDropDown");
+		Anim.CrossFade("ItemHolderDropDown");
 	}
 	
 	public void RewindGUIAnimation()
 	{
 		Animation Anim = GameObject.Find("ItemAreaGUI").GetComponent<Animation>();		
-		Anim.animation.CrossFade("ItemHolderGoUp");
+		Anim.CrossFade("ItemHolderGoUp");
 	}
 
 	// GOALS 
@@ -882,12 +878,11 @@ public class LevelManager : MonoBehaviour
 		// objects.
 		GameObject[] deathBalls = GameObject.FindGameObjectsWithTag("DeathBall");
 				
-		string str_Score = "" +score;
-		ScoreParent.GetComponent<TextMesh>().text = str_Score;
+		ScoreParent.GetComponent<TextMesh>().text = "" + score;
 					
 		if(GameObject.Find("CoinResults"))
 		{
-			GameObject.Find("CoinResults").GetComponent<SpriteRenderer>().GetComponent<SpriteRenderer>().enabled = false;
+			GameObject.Find("CoinResults").GetComponent<SpriteRenderer>().enabled = false;
 		}
 		
 		if (GameObject.Find("Shield") && GameObject.Find("Shield").GetComponent<SpriteRenderer>()) 

@@ -58,7 +58,7 @@ public class PointScript : MonoBehaviour
 
     void OnTriggerStay2D(Collider2D other) 
     {
-        if (other.collider2D.tag == "Player")
+        if (other.tag == "Player")
         {
             if (sendOnce == false)
             {

@@ -40,7 +40,7 @@ public class ShopMovementV2 : MonoBehaviour
                 transform.position = pos;
           
                 moveright = false;
-                moveleft = false; ;
+                moveleft = false;
             }
         }
         else if(moveleft)
@@ -56,7 +56,7 @@ public class ShopMovementV2 : MonoBehaviour
                 transform.position = pos;
 
                 moveright = false;
-                moveleft = false;;
+                moveleft = false;
             }
         }
     }

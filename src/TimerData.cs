@@ -69,8 +69,7 @@ public class TimerData : MonoBehaviour
             UnityEngine.Object.Destroy(spawnedBar.gameObject);
         }
 
-        var spawn = Instantiate(powerBar, transform.position, transform.rotation) as GameObject;
-        spawnedBar = spawn.gameObject;
+        spawnedBar = Instantiate(powerBar, transform.position, transform.rotation) as GameObject;
 
         bl_taken = true;
         timer = 3;

@@ -21,18 +21,18 @@ public class colorChangeOnMenu : MonoBehaviour
 
     void OnTriggerEnter2D (Collider2D other)
     {
-        if (other.GetComponent<Collider2D>().gameObject.tag == "menuDeathBall")
+        if (other.gameObject.tag == "menuDeathBall")
         {
-            other.GetComponent<Collider2D>().gameObject.GetComponentInChildren<MeshRenderer>().material = enterMaterial;
+            other.gameObject.GetComponentInChildren<MeshRenderer>().material = enterMaterial;
         }
 
     }
 
     void OnTriggerExit2D (Collider2D other)
     {
-        if (other.GetComponent<Collider2D>().gameObject.tag == "menuDeathBall")
+        if (other.gameObject.tag == "menuDeathBall")
         {
-            other.GetComponent<Collider2D>().gameObject.GetComponentInChildren<MeshRenderer>().material = exitMaterial;
+            other.gameObject.GetComponentInChildren<MeshRenderer>().material = exitMaterial;
         }
     }
 

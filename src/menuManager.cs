@@ -69,7 +69,7 @@ public class menuManager : MonoBehaviour
                 menuBalls[i].SetActive(false);
             }
 
-            lm_script.GetComponent<LevelManager>().StartGame = true;
+            lm_script.StartGame = true;
         }       
 
     }

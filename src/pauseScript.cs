@@ -28,7 +28,7 @@ public class pauseScript : MonoBehaviour
         foreach (GameObject go in lm_Script.li_AllBalls)
         {
             // Ball velocities are stored before pausing so they can be restored when play resumes.
-            go.GetComponent<BallMovement>().prePauseVelocity = (Vector3)go.GetComponent<Rigidbody2D>().velocity;
+            go.GetComponent<BallMovement>().prePauseVelocity = go.GetComponent<Rigidbody2D>().velocity;
         }
 
         lm_Script.Pause = true;
