@@ -12,8 +12,8 @@ public class CircleRenderer : MonoBehaviour
 
     LineRenderer line;
     int lineVertex;
-    float time = 0.09f;
-    float slowTime = 0.25f;
+    float bombTimer = 0.09f;
+    float slowTimer = 0.25f;
     LevelManager lm_Script;
     GameObject PC;
 
@@ -76,26 +76,26 @@ public class CircleRenderer : MonoBehaviour
         if (lm_Script.bombActive)
         {
             // With the bomb on, a vertex goes every 0.09 s, so 36 segments empty in about 3.2 s.
-            time -= Time.deltaTime;
+            bombTimer -= Time.deltaTime;
 
             // The lineVertex > 0 check stops the count at zero.
-            if (time <= 0 && lineVertex > 0)
+            if (bombTimer <= 0 && lineVertex > 0)
             {
                 lineVertex--;
                 line.SetVertexCount(lineVertex);
-                time = 0.09f;
+                bombTimer = 0.09f;
             }
         }
         else //else slowtime is on
         {
             // With slow time on, a vertex goes every 0.25 s, so 36 segments last about 9 s.
-            slowTime -= Time.deltaTime;
+            slowTimer -= Time.deltaTime;
 
-            if (slowTime <= 0 && lineVertex > 0)
+            if (slowTimer <= 0 && lineVertex > 0)
             {
                 lineVertex--;
                 line.SetVertexCount(lineVertex);
-                slowTime = 0.25f;
+                slowTimer = 0.25f;
             }
         }
     }

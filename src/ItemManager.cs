@@ -46,7 +46,7 @@ public class ItemManager : MonoBehaviour
 
 	public LevelManager lm_script; // nessecary you need the script for all sort of info
 
-	private int randLastFrame;
+	private int lastCoinSpawn;
 
 	public bool spawnerselected;
 
@@ -283,7 +283,7 @@ public class ItemManager : MonoBehaviour
 					// A roll equal to the spawn point the last coin used is skipped, so the coin
 					// never reappears at the same point twice in a row; the roll is retried next
 					// frame.
-					if(randLastFrame != random)
+					if(lastCoinSpawn != random)
 					{
 
 
@@ -330,7 +330,7 @@ public class ItemManager : MonoBehaviour
 
 								// Recorded only after the coin is shown, so the repeat check
 								// compares against the point of the last completed coin.
-								randLastFrame = random;
+								lastCoinSpawn = random;
 							}
 						}
 					}

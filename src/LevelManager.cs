@@ -58,7 +58,7 @@ public class LevelManager : MonoBehaviour
 	public GameObject border;					// Border edge exterior boundary
 	private float resultsCooldown = 0.001f;// Time delay to count up  score
 	public GameObject resultsScreen;			// Results screen UI
-	private float tempscore;					// Temp  score
+	private float countedCoins;					// Coins counted up so far
 	private float resultsCooldownTime;		// Cool down to count  score
 	private Vector3 v3_PCStartPos;			// Start pos of pc
 
@@ -665,13 +665,13 @@ public class LevelManager : MonoBehaviour
 			// The step size depends on the final score. Above 1000 it is 100; 500 to 1000 is 50;
 			// 101 to 499 is 20; 100 or less is 5. Example: 130 coins at step 5 take 26 frames.
 			if(score > 1000)
-				tempscore = AmountoIncrease(100,tempscore);	                
+				countedCoins = AmountoIncrease(100,countedCoins);	                
 			else if(score >=  500 && score <= 1000)
-				tempscore = AmountoIncrease(50,tempscore);		                
+				countedCoins = AmountoIncrease(50,countedCoins);		                
 			else if(score >  100 && score < 500)
-				tempscore = AmountoIncrease(20,tempscore);				
+				countedCoins = AmountoIncrease(20,countedCoins);				
 			else if(score <= 100)
-				tempscore = AmountoIncrease(5,tempscore);
+				countedCoins = AmountoIncrease(5,countedCoins);
 
 			if(!sendcoinsoundOnce)
 			{
@@ -679,7 +679,7 @@ public class LevelManager : MonoBehaviour
 			}
 				
 			//Display
-			resultsCoinText.GetComponent<TextMesh>().text = "" + tempscore;
+			resultsCoinText.GetComponent<TextMesh>().text = "" + countedCoins;
 					
 		    // Reset cooldown
 		    resultsCooldownTime = resultsCooldown + Time.realtimeSinceStartup;
@@ -872,7 +872,7 @@ public class LevelManager : MonoBehaviour
 			coinValue = 10;
 		}
 		
-		tempscore = 0;
+		countedCoins = 0;
 		
 		// Balls are collected before any are disabled, because the tag search only finds active
 		// objects.

@@ -66,15 +66,15 @@ public class PointScript : MonoBehaviour
                     // Stay fires every physics step while touching; this flag makes sure the point
                     // is counted once before Destroy takes effect.
                     sendOnce = true;
-                    GameObject ins = Instantiate(scoreconfirm, transform.position, transform.rotation) as GameObject;
+                    GameObject scoreText = Instantiate(scoreconfirm, transform.position, transform.rotation) as GameObject;
                     // Only the z rotation is cleared, so the score text stands upright whatever
                     // the point's rotation.
-                    Vector3 position = ins.transform.eulerAngles;
-                    position.z = 0.0f;
-                    ins.transform.eulerAngles = position;
+                    Vector3 euler = scoreText.transform.eulerAngles;
+                    euler.z = 0.0f;
+                    scoreText.transform.eulerAngles = euler;
 
                     // Shows the coin value in place at the moment of pickup.
-                    ins.GetComponentInChildren<TextMesh>().text = "+" + LevelManager.coinValue;
+                    scoreText.GetComponentInChildren<TextMesh>().text = "+" + LevelManager.coinValue;
                     //Play audio
                     if (lm_Script.disableAudio == false)
                     {

@@ -39,7 +39,7 @@ public class SafeZonePulse : MonoBehaviour
 	void Update () 
     {
         Vector3 scale = transform.localScale;
-        Color particleNew = gameObject.GetComponent<Renderer>().material.color;
+        Color color = gameObject.GetComponent<Renderer>().material.color;
 
         
         // A pause or an unstarted game also takes the else branch, which resets the pulse and sets
@@ -56,10 +56,10 @@ public class SafeZonePulse : MonoBehaviour
 
                 transform.localScale = scale;
                 // Each step removes 0.15 alpha, so seven steps take full alpha to zero.
-                particleNew.a -= 0.15f;
+                color.a -= 0.15f;
                 sizecooldownTime = Time.realtimeSinceStartup + sizeCooldown;
 
-                gameObject.GetComponent<Renderer>().material.color = particleNew;
+                gameObject.GetComponent<Renderer>().material.color = color;
             }
 
 
