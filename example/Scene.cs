@@ -211,45 +211,45 @@ public static class Scene
 		// Results screen, over the round
 		var results = Make("Tidy_ResultsScreen", Game + new Vector3(0, 0, -5));
 		Sprite(results);
-		var r = results.transform;
-		Anim(Text("ScoreFromGame", Game + new Vector3(-12, 9, -5), r, "0"), "ScoreFromGame", 1, false);
-		var coinsFromGame = Text("CoinsFromGame", Game + new Vector3(12, 9, -5), r, "0");
+		var onResults = results.transform;
+		Anim(Text("ScoreFromGame", Game + new Vector3(-12, 9, -5), onResults, "0"), "ScoreFromGame", 1, false);
+		var coinsFromGame = Text("CoinsFromGame", Game + new Vector3(12, 9, -5), onResults, "0");
 		Anim(coinsFromGame, "CoinsToWallet", 1, false);
 		Sprite(Make("CoinsFromGameIcon", Game + new Vector3(16, 9, -5), coinsFromGame.transform));
-		Text("CoinsResults", Game + new Vector3(24, 17, -5), r, "").AddComponent<UpdateMoneyGUI>();
-		Sprite(Make("CoinsGreenResults", Game + new Vector3(24, 17, -5.1f), r), false);
-		Text("GoalResultsScreen", Game + new Vector3(0, 2, -5), r, "");
-		Text("ResultsEarnText", Game + new Vector3(0, -1, -5), r, "");
-		Anim(Sprite(Make("GoalTickAnimation", Game + new Vector3(16, 2, -5), r)), "GoalTick", 1, false);
-		var newParent = Make("newAnimationParent", Game + new Vector3(-12, 14, -5), r);
+		Text("CoinsResults", Game + new Vector3(24, 17, -5), onResults, "").AddComponent<UpdateMoneyGUI>();
+		Sprite(Make("CoinsGreenResults", Game + new Vector3(24, 17, -5.1f), onResults), false);
+		Text("GoalResultsScreen", Game + new Vector3(0, 2, -5), onResults, "");
+		Text("ResultsEarnText", Game + new Vector3(0, -1, -5), onResults, "");
+		Anim(Sprite(Make("GoalTickAnimation", Game + new Vector3(16, 2, -5), onResults)), "GoalTick", 1, false);
+		var newParent = Make("newAnimationParent", Game + new Vector3(-12, 14, -5), onResults);
 		Anim(Sprite(Make("NewIcon", Game + new Vector3(-12, 14, -5), newParent.transform)), "NewHighScore", 1.5f, false);
 		foreach (var egg in new[] { "Under10_01", "Under10_02", "Over10_01", "Over10_02", "Over20_01", "Over20_02", "Over50_01", "Over50_02" })
-			Sprite(Make(egg, Game + new Vector3(0, 5, -5), r));
-		var home = Button<SkipResults>("HomeButton", Game + new Vector3(-20, -12, -5), r, s => s.buttonName = "Home");
+			Sprite(Make(egg, Game + new Vector3(0, 5, -5), onResults));
+		var home = Button<SkipResults>("HomeButton", Game + new Vector3(-20, -12, -5), onResults, s => s.buttonName = "Home");
 		home.AddComponent<HomeButton>();
-		Button<toLoadOut>("toLoadOut", Game + new Vector3(-7, -12, -5), r, t => { t.buttonName = "Home"; t.addresultsEarly = true; t.trackAds = true; });
-		Button<SkipResults>("SkipResults", Game + new Vector3(7, -12, -5), r, s => { s.buttonName = "Play"; s.trackAd = true; }).AddComponent<reloadApp>();
-		Button<skipGoalButton>("SkipGoalButton", Game + new Vector3(20, -1, -5), r, s => s.cost = 50);
+		Button<toLoadOut>("toLoadOut", Game + new Vector3(-7, -12, -5), onResults, t => { t.buttonName = "Home"; t.addresultsEarly = true; t.trackAds = true; });
+		Button<SkipResults>("SkipResults", Game + new Vector3(7, -12, -5), onResults, s => { s.buttonName = "Play"; s.trackAd = true; }).AddComponent<reloadApp>();
+		Button<skipGoalButton>("SkipGoalButton", Game + new Vector3(20, -1, -5), onResults, s => s.cost = 50);
 
 		// Main menu
 		var menu = Make("PlaneMenu", Game + new Vector3(0, 0, 1));
 		Sprite(menu);
-		var m2 = menu.transform;
-		Button<ShopButton>("PlayMenuButton", Game + new Vector3(0, 6, -1), m2, b => b.setState = "LoadOut");
-		Button<ShopButton>("ShopMenuButton", Game + new Vector3(0, 1, -1), m2, b => b.setState = "Shop");
-		Button<ShowLeaderboard>("LeaderboardButton", Game + new Vector3(0, -4, -1), m2);
-		Button<ShopButton>("StatsButton", Game + new Vector3(-21, -12, -1), m2, b => b.setState = "Stats");
-		Button<ShopButton>("CreditsButton", Game + new Vector3(-7, -12, -1), m2, b => b.setState = "Credits");
-		Button<audioButton>("MusicButton", Game + new Vector3(7, -12, -1), m2, a => a.isMusic = true).GetComponent<SpriteRenderer>().enabled = false;
-		Button<audioButton>("SoundButton", Game + new Vector3(21, -12, -1), m2).GetComponent<SpriteRenderer>().enabled = false;
-		Text("WalletMenu", Game + new Vector3(24, 17, -1), m2, "").AddComponent<UpdateMoneyGUI>();
-		Sprite(Make("CoinsGreenHome", Game + new Vector3(24, 17, -1.1f), m2), false);
+		var onMenu = menu.transform;
+		Button<ShopButton>("PlayMenuButton", Game + new Vector3(0, 6, -1), onMenu, b => b.setState = "LoadOut");
+		Button<ShopButton>("ShopMenuButton", Game + new Vector3(0, 1, -1), onMenu, b => b.setState = "Shop");
+		Button<ShowLeaderboard>("LeaderboardButton", Game + new Vector3(0, -4, -1), onMenu);
+		Button<ShopButton>("StatsButton", Game + new Vector3(-21, -12, -1), onMenu, b => b.setState = "Stats");
+		Button<ShopButton>("CreditsButton", Game + new Vector3(-7, -12, -1), onMenu, b => b.setState = "Credits");
+		Button<audioButton>("MusicButton", Game + new Vector3(7, -12, -1), onMenu, a => a.isMusic = true).GetComponent<SpriteRenderer>().enabled = false;
+		Button<audioButton>("SoundButton", Game + new Vector3(21, -12, -1), onMenu).GetComponent<SpriteRenderer>().enabled = false;
+		Text("WalletMenu", Game + new Vector3(24, 17, -1), onMenu, "").AddComponent<UpdateMoneyGUI>();
+		Sprite(Make("CoinsGreenHome", Game + new Vector3(24, 17, -1.1f), onMenu), false);
 		// Bouncing balls behind the buttons, walls at the view's edge, a zone that colours them
 		var walls = new[] { (new Vector3(-34, 1), new Vector3(1, 40, 4)), (new Vector3(31, 1), new Vector3(1, 40, 4)), (new Vector3(0, 19), new Vector3(70, 1, 4)), (new Vector3(0, -17), new Vector3(70, 1, 4)) };
-		foreach (var (place, size) in walls) Add<BoxCollider>(Make("MenuWall", Game + place + new Vector3(0, 0, 3), m2), b => b.size = size);
+		foreach (var (place, size) in walls) Add<BoxCollider>(Make("MenuWall", Game + place + new Vector3(0, 0, 3), onMenu), b => b.size = size);
 		var enter = new Material { color = new Color(1, 0.3f, 0.3f) };
 		var exit = new Material();
-		var zone = Make("MenuColourZone", Game + new Vector3(0, 0, 3), m2);
+		var zone = Make("MenuColourZone", Game + new Vector3(0, 0, 3), onMenu);
 		Add<colorChangeOnMenu>(zone, c => { c.enterMaterial = enter; c.exitMaterial = exit; });
 		Add<BoxCollider2D>(zone, b => { b.size = new Vector2(20, 12); b.isTrigger = true; });
 		for (int i = 0; i < 3; i++)

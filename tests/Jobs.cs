@@ -1,4 +1,4 @@
-// One short test per job in JOBS.md, played as a player would.
+// One short test for each thing the game offers, played as a player would.
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -9,344 +9,344 @@ public class Jobs
 	const float GameX = -1.611341f, LoadOutX = -92.75193f, ShopX = 128.3759f;
 
 	[Fact]
-	public void J01_StartShowsMainMenuWithSavedWallet()
+	public void StartShowsMainMenuWithSavedWallet()
 	{
-		P.Start(1, P.Saved("Coins f 750"));
-		Assert.True(P.Shown("PlaneMenu"));
-		foreach (var n in new[] { "PC", "Base1", "Border", "Tidy_ResultsScreen" }) Assert.False(P.O(n).activeInHierarchy, n);
-		P.Cam(GameX);
-		Assert.Equal("Default", P.PC.skinChosen);
-		Assert.Equal("PC", P.O("DefaultSkin(Clone)").transform.parent.name);
-		Assert.True(P.C<AudioSource>("Main Camera").isPlaying);
-		Assert.Equal("750", P.Text("WalletMenu"));
-		P.NoErrors();
+		Play.Start(1, Play.Saved("Coins f 750"));
+		Assert.True(Play.Shown("PlaneMenu"));
+		foreach (var n in new[] { "PC", "Base1", "Border", "Tidy_ResultsScreen" }) Assert.False(Play.Find(n).activeInHierarchy, n);
+		Play.Cam(GameX);
+		Assert.Equal("Default", Play.PC.skinChosen);
+		Assert.Equal("PC", Play.Find("DefaultSkin(Clone)").transform.parent.name);
+		Assert.True(Play.Get<AudioSource>("Main Camera").isPlaying);
+		Assert.Equal("750", Play.Text("WalletMenu"));
+		Play.NoErrors();
 	}
 
 	[Fact]
-	public void J02_StateButtonsOpenScreensAndBackButtonsReturn()
+	public void StateButtonsOpenScreensAndBackButtonsReturn()
 	{
-		P.Start();
+		Play.Start();
 		foreach (var (open, back, x) in new[] { ("PlayMenuButton", "LoadOutBackButton", LoadOutX), ("ShopMenuButton", "ShopBackButton", ShopX),
 			("StatsButton", "StatsBackButton", -204.5405f), ("CreditsButton", "CreditsBackButton", -309.1656f) })
 		{
-			P.Tap(open);
-			P.Cam(x);
-			P.Tap(back);
-			Assert.Equal("MainMenu", P.State);
-			P.Cam(GameX);
-			Assert.True(P.Shown("PlaneMenu"));
+			Play.Tap(open);
+			Play.Cam(x);
+			Play.Tap(back);
+			Assert.Equal("MainMenu", Play.State);
+			Play.Cam(GameX);
+			Assert.True(Play.Shown("PlaneMenu"));
 		}
 		Assert.True(PlayerPrefs.HasKey("Coins"));
-		P.O("PlaneMenu").SetActive(false);
+		Play.Find("PlaneMenu").SetActive(false);
 		Engine.Frame();
-		Assert.True(P.Shown("PlaneMenu"));
-		P.NoErrors();
+		Assert.True(Play.Shown("PlaneMenu"));
+		Play.NoErrors();
 	}
 
 	[Fact]
-	public void J03_LoadoutPaysPaysBackAndRefundsOnLeaving()
+	public void LoadoutPaysPaysBackAndRefundsOnLeaving()
 	{
-		P.Start(1, P.Saved("Coins f 250"));
-		P.Tap("PlayMenuButton");
-		P.Tap("ShieldBox");
+		Play.Start(1, Play.Saved("Coins f 250"));
+		Play.Tap("PlayMenuButton");
+		Play.Tap("ShieldBox");
 		Assert.Equal(150, GameManager.Money);
-		Assert.Equal(1, P.GM.perkedUsed);
-		Assert.True(P.Shown("ShieldBox") && P.Shown("ShieldSymbol"));
-		P.Tap("ShieldBox");
+		Assert.Equal(1, Play.GM.perkedUsed);
+		Assert.True(Play.Shown("ShieldBox") && Play.Shown("ShieldSymbol"));
+		Play.Tap("ShieldBox");
 		Assert.Equal(250, GameManager.Money);
-		Assert.Equal(0, P.GM.perkedUsed);
-		Assert.False(P.Shown("ShieldSymbol"));
-		P.C<EquipItem>("BombBox").guiSymbol = null;
-		P.Tap("BombBox");
-		int denied = P.Count(": denied");
-		P.Tap("SlowTimeBox");
+		Assert.Equal(0, Play.GM.perkedUsed);
+		Assert.False(Play.Shown("ShieldSymbol"));
+		Play.Get<EquipItem>("BombBox").guiSymbol = null;
+		Play.Tap("BombBox");
+		int denied = Play.Count(": denied");
+		Play.Tap("SlowTimeBox");
 		Assert.Equal(50, GameManager.Money);
-		Assert.False(P.Shown("SlowTimeBox"));
-		Assert.True(P.Shown("CoinBoarderRed"));
-		Assert.Equal(denied + 1, P.Count(": denied"));
-		P.Tap("BombButton");
-		Assert.True(P.LM.bombEquipped);
-		P.Tap("BombButton");
-		Assert.False(P.LM.bombEquipped);
-		P.Tap("LoadOutBackButton");
+		Assert.False(Play.Shown("SlowTimeBox"));
+		Assert.True(Play.Shown("CoinBoarderRed"));
+		Assert.Equal(denied + 1, Play.Count(": denied"));
+		Play.Tap("BombButton");
+		Assert.True(Play.LM.bombEquipped);
+		Play.Tap("BombButton");
+		Assert.False(Play.LM.bombEquipped);
+		Play.Tap("LoadOutBackButton");
 		Assert.Equal(250, GameManager.Money);
-		P.NoErrors();
+		Play.NoErrors();
 	}
 
 	[Fact]
-	public void J04_RoundStartsAndACoinIsTaken()
+	public void RoundStartsAndACoinIsTaken()
 	{
-		P.Start();
-		P.Tap("PlayMenuButton");
-		P.Tap("Play");
-		Assert.Equal("LoadOut", P.State);
-		P.Wait(0.25f);
-		Assert.Equal("InGame", P.State);
-		foreach (var n in new[] { "PC", "Base1", "Border", "Tutorial" }) Assert.True(P.O(n).activeInHierarchy, n);
-		Assert.True(P.C<Animation>("ItemAreaGUI").isPlaying);
-		Assert.True(P.Until(() => P.O("Points(Clone)"), 1));
-		var coin = P.O("Points(Clone)");
+		Play.Start();
+		Play.Tap("PlayMenuButton");
+		Play.Tap("Play");
+		Assert.Equal("LoadOut", Play.State);
+		Play.Wait(0.25f);
+		Assert.Equal("InGame", Play.State);
+		foreach (var n in new[] { "PC", "Base1", "Border", "Tutorial" }) Assert.True(Play.Find(n).activeInHierarchy, n);
+		Assert.True(Play.Get<Animation>("ItemAreaGUI").isPlaying);
+		Assert.True(Play.Until(() => Play.Find("Points(Clone)"), 1));
+		var coin = Play.Find("Points(Clone)");
 		Assert.False(coin.GetComponent<SpriteRenderer>().enabled);
-		Assert.True(P.Until(() => coin.GetComponent<SpriteRenderer>().enabled, 1));
+		Assert.True(Play.Until(() => coin.GetComponent<SpriteRenderer>().enabled, 1));
 		var at = coin.transform.position;
-		Assert.True(P.TakeCoin());
-		P.Near(at, P.O("PC").transform.position);
-		Assert.False(P.O("Tutorial").activeSelf);
-		Assert.Equal("+10", P.O("ScoreText(Clone)").GetComponentInChildren<TextMesh>().text);
-		Assert.Equal("1", P.Text("Score"));
-		Assert.Equal(1, P.LM.streak);
-		Assert.Equal(10, P.LM.moneyEarnedInRound);
-		Assert.True(P.Logged("Audio LevelManager: coin"));
-		Assert.Single(P.Balls);
-		P.NoErrors();
+		Assert.True(Play.TakeCoin());
+		Play.Near(at, Play.Find("PC").transform.position);
+		Assert.False(Play.Find("Tutorial").activeSelf);
+		Assert.Equal("+10", Play.Find("ScoreText(Clone)").GetComponentInChildren<TextMesh>().text);
+		Assert.Equal("1", Play.Text("Score"));
+		Assert.Equal(1, Play.LM.streak);
+		Assert.Equal(10, Play.LM.moneyEarnedInRound);
+		Assert.True(Play.Logged("Audio LevelManager: coin"));
+		Assert.Single(Play.Balls);
+		Play.NoErrors();
 	}
 
 	[Fact]
-	public void J05_DeathShowsResultsCountsCoinsAndKeepsHighScore()
+	public void DeathShowsResultsCountsCoinsAndKeepsHighScore()
 	{
-		P.Start();
-		P.Round();
-		P.Die();
-		Assert.NotNull(P.O("DeathParticle(Clone)"));
-		Assert.False(P.O("PC").activeSelf);
-		Assert.True(P.Shown("Tidy_ResultsScreen"));
-		int score = P.LM.score;
-		float earned = P.LM.moneyEarnedInRound;
+		Play.Start();
+		Play.Round();
+		Play.Die();
+		Assert.NotNull(Play.Find("DeathParticle(Clone)"));
+		Assert.False(Play.Find("PC").activeSelf);
+		Assert.True(Play.Shown("Tidy_ResultsScreen"));
+		int score = Play.LM.score;
+		float earned = Play.LM.moneyEarnedInRound;
 		Assert.True(score > 0);
-		P.Counted();
+		Play.Counted();
 		Engine.Frame();
-		Assert.Equal("" + score, P.Text("ScoreFromGame"));
-		Assert.Equal("" + earned, P.Text("CoinsFromGame"));
+		Assert.Equal("" + score, Play.Text("ScoreFromGame"));
+		Assert.Equal("" + earned, Play.Text("CoinsFromGame"));
 		Assert.Equal(earned + 100, GameManager.Money); // the first goal, a new high score, pays 100
-		Assert.Equal("" + GameManager.Money, P.Text("CoinsResults"));
+		Assert.Equal("" + GameManager.Money, Play.Text("CoinsResults"));
 		Assert.Equal(GameManager.Money, PlayerPrefs.GetFloat("Coins"));
-		Assert.Equal(score, P.GM.highScore);
+		Assert.Equal(score, Play.GM.highScore);
 		Assert.Equal(score, PlayerPrefs.GetFloat("HighScore"));
-		Assert.True(P.O("newAnimationParent").activeSelf);
+		Assert.True(Play.Find("newAnimationParent").activeSelf);
 		LevelManager.flashRed = true;
-		Assert.True(P.Until(() => P.C<SpriteRenderer>("CoinsGreenResults").color.a > 0.5f, 1));
-		P.NoErrors();
+		Assert.True(Play.Until(() => Play.Get<SpriteRenderer>("CoinsGreenResults").color.a > 0.5f, 1));
+		Play.NoErrors();
 	}
 
 	[Fact]
-	public void J06_HomeAddsCoinsOnceResetsRoundAndPlayStartsAgain()
+	public void HomeAddsCoinsOnceResetsRoundAndPlayStartsAgain()
 	{
-		P.Start(2);
-		P.Round();
-		P.Die();
-		P.Wait(0.1f);
-		float wallet = GameManager.Money, earned = P.LM.moneyEarnedInRound;
-		P.Tap("HomeButton");
+		Play.Start(2);
+		Play.Round();
+		Play.Die();
+		Play.Wait(0.1f);
+		float wallet = GameManager.Money, earned = Play.LM.moneyEarnedInRound;
+		Play.Tap("HomeButton");
 		Assert.Equal(wallet + earned, GameManager.Money);
-		P.Wait(3);
+		Play.Wait(3);
 		Assert.Equal(wallet + earned, GameManager.Money);
-		Assert.Equal("LoadOut", P.State);
-		P.Cam(LoadOutX);
-		Assert.Equal(0, P.LM.score);
-		Assert.Equal("0", P.Text("Score"));
-		Assert.Empty(P.Balls);
-		P.Near(P.O("Base1").transform.position, P.O("PC").transform.position);
-		Assert.False(P.Shown("shieldLight") || P.Shown("Bomblight"));
-		Assert.True(P.Shown("ShieldNotSelected"));
-		Assert.All(P.LM.pointSpawns, b => Assert.False(b.GetComponent<SpawnerData>().isTaken, b.name));
-		P.Tap("Play");
-		Assert.True(P.Until(() => P.State == "InGame", 1));
-		Assert.True(P.TakeCoin());
-		Assert.True(P.LM.score > 0);
-		P.NoErrors();
+		Assert.Equal("LoadOut", Play.State);
+		Play.Cam(LoadOutX);
+		Assert.Equal(0, Play.LM.score);
+		Assert.Equal("0", Play.Text("Score"));
+		Assert.Empty(Play.Balls);
+		Play.Near(Play.Find("Base1").transform.position, Play.Find("PC").transform.position);
+		Assert.False(Play.Shown("shieldLight") || Play.Shown("Bomblight"));
+		Assert.True(Play.Shown("ShieldNotSelected"));
+		Assert.All(Play.LM.pointSpawns, b => Assert.False(b.GetComponent<SpawnerData>().isTaken, b.name));
+		Play.Tap("Play");
+		Assert.True(Play.Until(() => Play.State == "InGame", 1));
+		Assert.True(Play.TakeCoin());
+		Assert.True(Play.LM.score > 0);
+		Play.NoErrors();
 	}
 
 	[Fact]
-	public void J07_PauseStopsBallsScoringAndTapsUntilResume()
+	public void PauseStopsBallsScoringAndTapsUntilResume()
 	{
-		P.Start();
-		P.Round();
-		Assert.True(P.TakeCoin());
-		var ball = P.Balls.Single();
-		P.Tap("PauseButton");
-		Assert.True(P.Shown("PauseMenu"));
-		var (ballAt, pcAt) = (ball.transform.position, P.O("PC").transform.position);
-		P.Fly(P.O("Points(Clone)").transform.position);
-		P.Wait(1);
+		Play.Start();
+		Play.Round();
+		Assert.True(Play.TakeCoin());
+		var ball = Play.Balls.Single();
+		Play.Tap("PauseButton");
+		Assert.True(Play.Shown("PauseMenu"));
+		var (ballAt, pcAt) = (ball.transform.position, Play.Find("PC").transform.position);
+		Play.Fly(Play.Find("Points(Clone)").transform.position);
+		Play.Wait(1);
 		Assert.Equal(ballAt, ball.transform.position);
-		Assert.Equal(pcAt, P.O("PC").transform.position);
-		Assert.Equal(1, P.LM.score);
-		P.Tap("ResumeButton");
-		Assert.False(P.O("PauseMenu").activeSelf);
+		Assert.Equal(pcAt, Play.Find("PC").transform.position);
+		Assert.Equal(1, Play.LM.score);
+		Play.Tap("ResumeButton");
+		Assert.False(Play.Find("PauseMenu").activeSelf);
 		Assert.Equal(12, ball.GetComponent<Rigidbody2D>().velocity.magnitude, 2);
-		P.NoErrors();
+		Play.NoErrors();
 	}
 
 	[Fact]
-	public void J08_PowerUpsAppearAndEachDoesItsWork()
+	public void PowerUpsAppearAndEachDoesItsWork()
 	{
-		P.Start(3, P.Saved("Coins f 600"));
-		P.Round("ShieldBox", "SlowTimeBox", "SpeedBox", "BombBox");
+		Play.Start(3, Play.Saved("Coins f 600"));
+		Play.Round("ShieldBox", "SlowTimeBox", "SpeedBox", "BombBox");
 		string[] names = { "ShieldItem", "SlowTimeItem", "SpeedItem", "BombItem" };
 		var taken = new System.Collections.Generic.HashSet<string>();
 		int most = 0;
-		P.Watch = () => most = System.Math.Max(most, names.Count(n => P.O(n + "(Clone)")));
+		Play.Watch = () => most = System.Math.Max(most, names.Count(n => Play.Find(n + "(Clone)")));
 		float end = Time.time + 90;
-		while (taken.Count < 4 && P.State == "InGame" && Time.time < end)
+		while (taken.Count < 4 && Play.State == "InGame" && Time.time < end)
 		{
-			var items = names.Select(n => P.O(n + "(Clone)")).Where(g => g).ToList();
-			if (items.Count == 0) { if (!P.TakeCoin()) Engine.Frame(); continue; }
-			Assert.True(P.Until(() => !P.LM.PC.GetComponent<PCMovement>().moving, 2));
+			var items = names.Select(n => Play.Find(n + "(Clone)")).Where(g => g).ToList();
+			if (items.Count == 0) { if (!Play.TakeCoin()) Engine.Frame(); continue; }
+			Assert.True(Play.Until(() => !Play.LM.PC.GetComponent<PCMovement>().moving, 2));
 			var item = items[0];
 			string name = item.name.Replace("Item(Clone)", "");
 			GUI.drawn.Clear();
-			P.Fly(item.transform.position);
-			if (!P.Until(() => !item, 2)) continue;
+			Play.Fly(item.transform.position);
+			if (!Play.Until(() => !item, 2)) continue;
 			taken.Add(name);
 			Engine.Frame();
 			Assert.Contains(GUI.drawn, d => d.texture.name == "timerFull" && d.width == 200);
-			Assert.Equal(name + "Label", P.C<SpriteRenderer>("TextMesh").sprite.name);
-			Assert.True(P.Shown(new[] { "shieldLight", "clockLight", "DashLight", "Bomblight" }[System.Array.IndexOf(names, name + "Item")]));
-			if (name == "Shield") Assert.True(P.LM.turnShieldOn && P.Shown("Shield"));
+			Assert.Equal(name + "Label", Play.Get<SpriteRenderer>("TextMesh").sprite.name);
+			Assert.True(Play.Shown(new[] { "shieldLight", "clockLight", "DashLight", "Bomblight" }[System.Array.IndexOf(names, name + "Item")]));
+			if (name == "Shield") Assert.True(Play.LM.turnShieldOn && Play.Shown("Shield"));
 			if (name == "SlowTime")
 			{
 				Engine.Frame();
-				Assert.True(P.C<LineRenderer>("SlowTimeRing").enabled);
-				Assert.All(P.Balls, b => Assert.Equal(6, b.GetComponent<Rigidbody2D>().velocity.magnitude, 1));
-				Assert.True(P.Until(() => !P.LM.slowTime, 4));
+				Assert.True(Play.Get<LineRenderer>("SlowTimeRing").enabled);
+				Assert.All(Play.Balls, b => Assert.Equal(6, b.GetComponent<Rigidbody2D>().velocity.magnitude, 1));
+				Assert.True(Play.Until(() => !Play.LM.slowTime, 4));
 			}
 			if (name == "Speed")
 			{
-				Assert.Equal(P.PC.DashSpeed, P.PC.speed);
-				P.Fly(P.O(P.PC.pcTarget.name == "Base1" ? "Base2" : "Base1").transform.position);
-				Assert.True(P.Until(() => P.PC.speed == P.PC.storeSpeed, 2));
+				Assert.Equal(Play.PC.DashSpeed, Play.PC.speed);
+				Play.Fly(Play.Find(Play.PC.pcTarget.name == "Base1" ? "Base2" : "Base1").transform.position);
+				Assert.True(Play.Until(() => Play.PC.speed == Play.PC.storeSpeed, 2));
 			}
 			if (name == "Bomb")
 			{
 				Engine.Frame();
-				Assert.True(P.O("BombRadius").activeInHierarchy);
-				Assert.False(P.C<AudioSource>("Main Camera").isPlaying);
-				Assert.True(P.Until(() => !P.O("BombRadius").activeSelf, 4));
+				Assert.True(Play.Find("BombRadius").activeInHierarchy);
+				Assert.False(Play.Get<AudioSource>("Main Camera").isPlaying);
+				Assert.True(Play.Until(() => !Play.Find("BombRadius").activeSelf, 4));
 			}
 		}
 		Assert.Equal(4, taken.Count);
 		Assert.Equal(2, most);
-		P.NoErrors();
+		Play.NoErrors();
 	}
 
 	[Fact]
-	public void J09_GoalsShowPayAdvanceSkipAndStaySaved()
+	public void GoalsShowPayAdvanceSkipAndStaySaved()
 	{
-		P.Start();
-		P.Round();
-		P.Die();
-		P.Wait(0.1f);
-		Assert.Equal("Set a new high score", P.Text("GoalResultsScreen"));
-		Assert.Equal("100", P.Text("ResultsEarnText"));
-		Assert.True(P.Shown("GoalTickAnimation"));
-		P.Counted();
-		P.Tap("HomeButton");
-		P.Wait(0.5f);
+		Play.Start();
+		Play.Round();
+		Play.Die();
+		Play.Wait(0.1f);
+		Assert.Equal("Set a new high score", Play.Text("GoalResultsScreen"));
+		Assert.Equal("100", Play.Text("ResultsEarnText"));
+		Assert.True(Play.Shown("GoalTickAnimation"));
+		Play.Counted();
+		Play.Tap("HomeButton");
+		Play.Wait(0.5f);
 		Assert.Equal(2, GoalManager.goalID);
-		P.Round();
-		P.Die();
-		Assert.Equal("Take a power-up into a round", P.Text("GoalResultsScreen"));
-		Assert.False(P.O("GoalTickAnimation").activeSelf);
-		P.Counted();
+		Play.Round();
+		Play.Die();
+		Assert.Equal("Take a power-up into a round", Play.Text("GoalResultsScreen"));
+		Assert.False(Play.Find("GoalTickAnimation").activeSelf);
+		Play.Counted();
 		float wallet = GameManager.Money;
-		P.Tap("SkipGoalButton");
+		Play.Tap("SkipGoalButton");
 		Assert.Equal(wallet - 50, GameManager.Money);
 		Assert.Equal(3, GoalManager.goalID);
-		Assert.Equal("Take two power-ups into a round", P.Text("GoalResultsScreen"));
-		P.Start(1, P.Dir);
+		Assert.Equal("Take two power-ups into a round", Play.Text("GoalResultsScreen"));
+		Play.Start(1, Play.Dir);
 		Assert.Equal(3, GoalManager.goalID);
 		Assert.Equal(wallet - 50, GameManager.Money);
-		P.NoErrors();
+		Play.NoErrors();
 	}
 
 	[Fact]
-	public void J10_SkinPopupBuysAndEquipsDisco()
+	public void SkinPopupBuysAndEquipsDisco()
 	{
-		P.Start(1, P.Saved("Coins f 1500"));
-		P.Tap("ShopMenuButton");
-		var popUp = P.C<BuySkin>("DiscoSkinTile").PopUp;
-		P.Tap("DiscoSkinButton");
+		Play.Start(1, Play.Saved("Coins f 1500"));
+		Play.Tap("ShopMenuButton");
+		var popUp = Play.Get<BuySkin>("DiscoSkinTile").PopUp;
+		Play.Tap("DiscoSkinButton");
 		Assert.True(popUp.activeSelf);
-		P.Tap("ClosePopUp");
+		Play.Tap("ClosePopUp");
 		Assert.False(popUp.activeSelf);
-		P.Tap("DiscoSkinButton");
-		P.Tap("PopUpText_COST");
+		Play.Tap("DiscoSkinButton");
+		Play.Tap("PopUpText_COST");
 		Assert.False(popUp.activeSelf);
 		Assert.Equal(0, GameManager.Money);
-		Assert.Equal("Equipped", P.C<BuySkin>("DiscoSkinTile").state);
-		Assert.Equal("Bought", P.C<BuySkin>("DefaultSkinTile").state);
-		Assert.Equal("Disco", P.PC.skinChosen);
-		Assert.Equal("discoTheme", P.C<AudioSource>("Main Camera").clip.name);
-		P.C<BuySkin>("DefaultSkinTile").ChangeState();
-		Assert.Equal("Bought", P.C<BuySkin>("DiscoSkinTile").state);
-		Assert.Equal("Default", P.PC.skinChosen);
-		P.C<BuySkin>("DiscoSkinTile").ChangeState();
-		P.Tap("ShopBackButton");
-		P.Round();
-		Assert.Equal(45, P.PC.speed);
-		Assert.Equal(85, P.PC.DashSpeed);
-		Assert.True(File.Exists(Path.Combine(P.Dir, "DiscoSkinTile.xml")));
-		P.NoErrors();
+		Assert.Equal("Equipped", Play.Get<BuySkin>("DiscoSkinTile").state);
+		Assert.Equal("Bought", Play.Get<BuySkin>("DefaultSkinTile").state);
+		Assert.Equal("Disco", Play.PC.skinChosen);
+		Assert.Equal("discoTheme", Play.Get<AudioSource>("Main Camera").clip.name);
+		Play.Get<BuySkin>("DefaultSkinTile").ChangeState();
+		Assert.Equal("Bought", Play.Get<BuySkin>("DiscoSkinTile").state);
+		Assert.Equal("Default", Play.PC.skinChosen);
+		Play.Get<BuySkin>("DiscoSkinTile").ChangeState();
+		Play.Tap("ShopBackButton");
+		Play.Round();
+		Assert.Equal(45, Play.PC.speed);
+		Assert.Equal(85, Play.PC.DashSpeed);
+		Assert.True(File.Exists(Path.Combine(Play.Dir, "DiscoSkinTile.xml")));
+		Play.NoErrors();
 	}
 
 	[Fact]
-	public void J11_SkinPowersSetSpeedsCoinValuesAndFireballs()
+	public void SkinPowersSetSpeedsCoinValuesAndFireballs()
 	{
-		P.Start(4, P.Saved("Coins f 5000"));
+		Play.Start(4, Play.Saved("Coins f 5000"));
 		foreach (var (skin, speed, dash, coin) in new[] { ("Gold", 50, 90, "+15"), ("Electricity", 60, 100, "+10"), ("Fire", 60, 100, "+10"), ("Default", 40, 80, "+10") })
 		{
-			P.Buy(skin);
-			Assert.Equal(skin, P.PC.skinChosen);
-			P.Round();
-			Assert.Equal(speed, P.PC.storeSpeed);
-			Assert.Equal(dash, P.PC.DashSpeed);
-			Assert.True(P.TakeCoin());
-			Assert.Equal(coin, P.O("ScoreText(Clone)").GetComponentInChildren<TextMesh>().text);
-			Assert.Equal(skin == "Fire", P.O("FireBall(Clone)") != null);
-			P.Die();
-			P.ToMenu();
+			Play.Buy(skin);
+			Assert.Equal(skin, Play.PC.skinChosen);
+			Play.Round();
+			Assert.Equal(speed, Play.PC.storeSpeed);
+			Assert.Equal(dash, Play.PC.DashSpeed);
+			Assert.True(Play.TakeCoin());
+			Assert.Equal(coin, Play.Find("ScoreText(Clone)").GetComponentInChildren<TextMesh>().text);
+			Assert.Equal(skin == "Fire", Play.Find("FireBall(Clone)") != null);
+			Play.Die();
+			Play.ToMenu();
 		}
-		P.NoErrors();
+		Play.NoErrors();
 	}
 
 	[Fact]
-	public void J12_ShopTabsArrowsAndSwipes()
+	public void ShopTabsArrowsAndSwipes()
 	{
-		P.Start();
-		P.Tap("ShopMenuButton");
-		P.Tap("CoinsTab");
-		Assert.True(P.O("CoinsBox").activeSelf);
-		Assert.False(P.O("ShopHolder").activeSelf);
-		Assert.False(P.Shown("ArrowRight"));
-		P.O("ScrollBoxV2").transform.localPosition = new Vector3(0, 1, 0);
+		Play.Start();
+		Play.Tap("ShopMenuButton");
+		Play.Tap("CoinsTab");
+		Assert.True(Play.Find("CoinsBox").activeSelf);
+		Assert.False(Play.Find("ShopHolder").activeSelf);
+		Assert.False(Play.Shown("ArrowRight"));
+		Play.Find("ScrollBoxV2").transform.localPosition = new Vector3(0, 1, 0);
 		Host.Swipe("ScrollBoxV2", 100);
-		Assert.NotEqual(0, P.O("ScrollBoxV2").transform.localPosition.x);
-		Assert.Equal(1, P.O("ScrollBoxV2").transform.localPosition.y);
-		P.Tap("SkinsTab");
-		Assert.True(P.O("ShopHolder").activeSelf);
-		Assert.False(P.O("CoinsBox").activeSelf);
-		Assert.True(P.Shown("ArrowRight"));
-		float x = P.O("scrollBar").transform.localPosition.x;
+		Assert.NotEqual(0, Play.Find("ScrollBoxV2").transform.localPosition.x);
+		Assert.Equal(1, Play.Find("ScrollBoxV2").transform.localPosition.y);
+		Play.Tap("SkinsTab");
+		Assert.True(Play.Find("ShopHolder").activeSelf);
+		Assert.False(Play.Find("CoinsBox").activeSelf);
+		Assert.True(Play.Shown("ArrowRight"));
+		float x = Play.Find("scrollBar").transform.localPosition.x;
 		Host.Swipe("scrollBar", 100);
-		Assert.True(P.O("scrollBar").transform.localPosition.x > x);
+		Assert.True(Play.Find("scrollBar").transform.localPosition.x > x);
 		Application.targetFrameRate = 10; // a slow device: steps of 5 units
 		Host.Swipe("scollBoxV3", 100);
-		Assert.True(P.Until(() => P.C<scollBoxV3>("scollBoxV3").lastPos == 2, 2));
-		P.Near(P.C<scollBoxV3>("scollBoxV3").movePoints[2].transform.position, P.O("scollBoxV3").transform.position);
+		Assert.True(Play.Until(() => Play.Get<scollBoxV3>("scollBoxV3").lastPos == 2, 2));
+		Play.Near(Play.Get<scollBoxV3>("scollBoxV3").movePoints[2].transform.position, Play.Find("scollBoxV3").transform.position);
 		Application.targetFrameRate = 50;
-		P.Tap("ArrowRight");
-		Assert.True(P.Until(() => P.O("ShopHolder").transform.position.x == P.O("ShopPos2").transform.position.x, 3));
-		Assert.True(P.O("ArrowLeft").activeSelf && !P.O("ArrowRight").activeSelf);
-		P.Tap("ArrowLeft");
-		Assert.True(P.Until(() => P.O("ShopHolder").transform.position.x == ShopX, 3));
-		P.NoErrors();
+		Play.Tap("ArrowRight");
+		Assert.True(Play.Until(() => Play.Find("ShopHolder").transform.position.x == Play.Find("ShopPos2").transform.position.x, 3));
+		Assert.True(Play.Find("ArrowLeft").activeSelf && !Play.Find("ArrowRight").activeSelf);
+		Play.Tap("ArrowLeft");
+		Assert.True(Play.Until(() => Play.Find("ShopHolder").transform.position.x == ShopX, 3));
+		Play.NoErrors();
 	}
 
 	[Fact]
-	public void J13_BillingFetchesPricesAndPaysOnlyApprovedPacks()
+	public void BillingFetchesPricesAndPaysOnlyApprovedPacks()
 	{
-		P.Start();
-		Assert.True(P.Logged("billingSupportedEvent"));
+		Play.Start();
+		Assert.True(Play.Logged("billingSupportedEvent"));
 		Assert.Equal("0.00", GameManager.coinsSmallCost);
 		Assert.Equal("0.00", GameManager.advertsOffCost);
 		PurchaseManagerAndroid.PurchaseProduct("coins_small_v5");
@@ -360,111 +360,111 @@ public class Jobs
 		PurchaseManagerAndroid.PurchaseProduct("noads_v1");
 		Assert.True(GameManager.noAds);
 		Assert.Equal(1, PlayerPrefs.GetInt("NoAds"));
-		int queries = P.Count("queryInventorySucceededEvent");
+		int queries = Play.Count("queryInventorySucceededEvent");
 		PurchaseManagerAndroid.RestorePurchases();
-		Assert.True(P.Count("queryInventorySucceededEvent") > queries);
-		P.NoErrors();
+		Assert.True(Play.Count("queryInventorySucceededEvent") > queries);
+		Play.NoErrors();
 	}
 
 	[Fact]
-	public void J14_LeaderboardSignsInAndShowsPostedScore()
+	public void LeaderboardSignsInAndShowsPostedScore()
 	{
-		P.Start();
+		Play.Start();
 		Social.Active = new RefusedSignIn();
-		P.Tap("LeaderboardButton");
+		Play.Tap("LeaderboardButton");
 		Assert.False(LeaderBoardManager.LoggedOn);
 		GooglePlayGames.PlayGamesPlatform.Activate();
-		P.Round();
-		P.Die();
-		int score = P.LM.score;
-		P.ToMenu();
-		P.Tap("LeaderboardButton");
+		Play.Round();
+		Play.Die();
+		int score = Play.LM.score;
+		Play.ToMenu();
+		Play.Tap("LeaderboardButton");
 		Assert.True(LeaderBoardManager.LoggedOn);
-		Assert.True(P.Logged("Leaderboard YOUR_LEADERBOARD_ID: " + score));
-		P.NoErrors();
+		Assert.True(Play.Logged("Leaderboard YOUR_LEADERBOARD_ID: " + score));
+		Play.NoErrors();
 	}
 
 	[Fact]
-	public void J15_AdsPreloadShowInTurnsAndResultsAreRegistered()
+	public void AdsPreloadShowInTurnsAndResultsAreRegistered()
 	{
-		P.Start();
-		P.Tap("ShopMenuButton");
-		Assert.True(P.Logged("PreLoadAd(non paying)"));
-		P.Tap("ShopBackButton");
-		P.Round();
-		Assert.True(P.Logged("PreLoadAd(static)"));
-		P.Die();
-		P.Counted();
-		Assert.True(P.Logged("RegisterCurrency(2, " + P.LM.moneyEarnedInRound + ")"));
-		Assert.True(P.Logged("RegisterLevel(2)"));
-		P.Tap("toLoadOut");
-		Assert.Equal(1, P.Count("ShowAd(non paying)"));
-		P.Tap("LoadOutBackButton");
-		Assert.Equal(2, P.Count("ShowAd(non paying)"));
-		P.Round();
-		P.Die();
-		P.Tap("SkipResults");
-		Assert.Equal(1, P.Count("ShowAd(static)"));
-		P.NoErrors();
+		Play.Start();
+		Play.Tap("ShopMenuButton");
+		Assert.True(Play.Logged("PreLoadAd(non paying)"));
+		Play.Tap("ShopBackButton");
+		Play.Round();
+		Assert.True(Play.Logged("PreLoadAd(static)"));
+		Play.Die();
+		Play.Counted();
+		Assert.True(Play.Logged("RegisterCurrency(2, " + Play.LM.moneyEarnedInRound + ")"));
+		Assert.True(Play.Logged("RegisterLevel(2)"));
+		Play.Tap("toLoadOut");
+		Assert.Equal(1, Play.Count("ShowAd(non paying)"));
+		Play.Tap("LoadOutBackButton");
+		Assert.Equal(2, Play.Count("ShowAd(non paying)"));
+		Play.Round();
+		Play.Die();
+		Play.Tap("SkipResults");
+		Assert.Equal(1, Play.Count("ShowAd(static)"));
+		Play.NoErrors();
 	}
 
 	[Fact]
-	public void J16_MusicAndSoundButtons()
+	public void MusicAndSoundButtons()
 	{
-		P.Start();
-		var music = P.C<AudioSource>("Main Camera");
-		P.Tap("MusicButton");
+		Play.Start();
+		var music = Play.Get<AudioSource>("Main Camera");
+		Play.Tap("MusicButton");
 		Assert.False(music.isPlaying && music.volume > 0);
-		P.Tap("MusicButton");
+		Play.Tap("MusicButton");
 		Assert.True(music.isPlaying && music.volume > 0);
-		P.Tap("SoundButton");
-		Assert.True(P.LM.disableAudio && P.Shown("SoundButton"));
-		int sounds = P.Count("Audio LevelManager");
-		P.Round();
-		Assert.True(P.Until(() => P.O("CoinSpawnEffect(Clone)"), 1));
+		Play.Tap("SoundButton");
+		Assert.True(Play.LM.disableAudio && Play.Shown("SoundButton"));
+		int sounds = Play.Count("Audio LevelManager");
+		Play.Round();
+		Assert.True(Play.Until(() => Play.Find("CoinSpawnEffect(Clone)"), 1));
 		Engine.Frame();
-		Assert.False(P.C<AudioSource>("CoinSpawnEffect(Clone)").isPlaying);
-		Assert.True(P.TakeCoin());
-		Assert.Equal(sounds, P.Count("Audio LevelManager"));
-		P.Die();
-		P.ToMenu();
-		P.Tap("SoundButton");
-		Assert.False(P.LM.disableAudio);
-		P.Tap("ShopMenuButton");
-		Assert.True(P.Count("Audio LevelManager") > sounds);
-		P.NoErrors();
+		Assert.False(Play.Get<AudioSource>("CoinSpawnEffect(Clone)").isPlaying);
+		Assert.True(Play.TakeCoin());
+		Assert.Equal(sounds, Play.Count("Audio LevelManager"));
+		Play.Die();
+		Play.ToMenu();
+		Play.Tap("SoundButton");
+		Assert.False(Play.LM.disableAudio);
+		Play.Tap("ShopMenuButton");
+		Assert.True(Play.Count("Audio LevelManager") > sounds);
+		Play.NoErrors();
 	}
 
 	[Fact]
-	public void J17_MoreGamesWipeCoinsButtonAndWKey()
+	public void MoreGamesWipeCoinsButtonAndWKey()
 	{
-		P.Start(1, P.Saved("HighScore f 9"));
-		P.Tap("CreditsButton");
-		P.Tap("MoreGamesButton");
-		Assert.True(P.Logged("OpenURL: http://"));
-		P.Tap("CreditsBackButton");
-		P.Tap("ShopMenuButton");
-		P.Tap("CoinsTab");
-		P.Tap("CoinsButton");
+		Play.Start(1, Play.Saved("HighScore f 9"));
+		Play.Tap("CreditsButton");
+		Play.Tap("MoreGamesButton");
+		Assert.True(Play.Logged("OpenURL: http://"));
+		Play.Tap("CreditsBackButton");
+		Play.Tap("ShopMenuButton");
+		Play.Tap("CoinsTab");
+		Play.Tap("CoinsButton");
 		Assert.Equal(1000, GameManager.Money);
 		Assert.Equal(1000, PlayerPrefs.GetFloat("Coins"));
 		Host.Key("w");
 		Assert.Equal(0, PlayerPrefs.GetFloat("HighScore", -1));
-		P.Tap("ShopBackButton");
-		P.Tap("StatsButton");
-		P.Tap("WipeDataButton");
+		Play.Tap("ShopBackButton");
+		Play.Tap("StatsButton");
+		Play.Tap("WipeDataButton");
 		Assert.Equal(0, GameManager.Money);
 		Assert.False(PlayerPrefs.HasKey("Coins"));
-		Assert.Empty(Directory.GetFiles(P.Dir, "*.xml"));
-		P.NoErrors();
+		Assert.Empty(Directory.GetFiles(Play.Dir, "*.xml"));
+		Play.NoErrors();
 	}
 
 	[Fact]
-	public void J18_EffectsRunEachFrame()
+	public void EffectsRunEachFrame()
 	{
-		P.Start();
-		var ball = P.O("MenuBall");
-		P.Wait(5);
+		Play.Start();
+		var ball = Play.Find("MenuBall");
+		Play.Wait(5);
 		float x = ball.transform.position.x - GameX;
 		Assert.InRange(x, -34, 31);
 		var bounce = ball.GetComponent<BallBounceJava>();
@@ -472,45 +472,45 @@ public class Jobs
 		var floor = new ContactPoint { normal = Vector3.up };
 		bounce.OnCollisionEnter(new Collision { contacts = new[] { floor, floor } });
 		Assert.Equal(new Vector3(1, 1, 0), bounce.velocity);
-		Assert.True(P.Until(() => P.O("MenuBall").GetComponentInChildren<MeshRenderer>().material.color.g < 0.5f, 20));
-		P.Tap("ShopMenuButton");
-		P.Tap("FirePreviewButton");
-		Assert.True(P.O("FireParent").activeSelf);
-		P.Tap("ShopBackButton");
-		P.Tap("PlayMenuButton");
-		P.Tap("BombButton");
-		P.Tap("Play");
-		P.Wait(0.3f);
-		Assert.True(P.Until(() => P.O("CoinSpawnEffect(Clone)"), 1));
-		var spawn = P.O("CoinSpawnEffect(Clone)");
+		Assert.True(Play.Until(() => Play.Find("MenuBall").GetComponentInChildren<MeshRenderer>().material.color.g < 0.5f, 20));
+		Play.Tap("ShopMenuButton");
+		Play.Tap("FirePreviewButton");
+		Assert.True(Play.Find("FireParent").activeSelf);
+		Play.Tap("ShopBackButton");
+		Play.Tap("PlayMenuButton");
+		Play.Tap("BombButton");
+		Play.Tap("Play");
+		Play.Wait(0.3f);
+		Assert.True(Play.Until(() => Play.Find("CoinSpawnEffect(Clone)"), 1));
+		var spawn = Play.Find("CoinSpawnEffect(Clone)");
 		Engine.Frame();
-		var to = P.O("pointTarget").transform.position - spawn.transform.position;
-		P.Near(to.normalized, spawn.GetComponentInChildren<PointParticle>().transform.forward);
-		Assert.True(P.Until(() => !spawn, 1));
-		Assert.True(P.TakeCoin());
-		var pulse = P.O("SafeZonePulse");
-		P.Near(P.PC.pcTarget.transform.position, pulse.transform.position);
+		var to = Play.Find("pointTarget").transform.position - spawn.transform.position;
+		Play.Near(to.normalized, spawn.GetComponentInChildren<PointParticle>().transform.forward);
+		Assert.True(Play.Until(() => !spawn, 1));
+		Assert.True(Play.TakeCoin());
+		var pulse = Play.Find("SafeZonePulse");
+		Play.Near(Play.PC.pcTarget.transform.position, pulse.transform.position);
 		Engine.Frame();
 		Assert.True(pulse.GetComponent<MeshRenderer>().enabled && pulse.transform.localScale.x > 1);
-		var text = P.O("ScoreText(Clone)");
-		Assert.True(P.Until(() => !text, 1));
+		var text = Play.Find("ScoreText(Clone)");
+		Assert.True(Play.Until(() => !text, 1));
 		GUI.drawn.Clear();
-		for (int i = 0; i < 2; i++) P.C<powerBar>("BombGauge").IncreaseBar();
+		for (int i = 0; i < 2; i++) Play.Get<powerBar>("BombGauge").IncreaseBar();
 		Engine.Frame();
 		Assert.Contains(GUI.drawn, d => d.texture.name == "gaugeFull" && d.width > 100);
-		for (int i = 0; i < 2; i++) P.C<powerBar>("BombGauge").IncreaseBar();
+		for (int i = 0; i < 2; i++) Play.Get<powerBar>("BombGauge").IncreaseBar();
 		Engine.Frame();
 		Engine.Frame();
-		Assert.True(P.LM.bombActive);
-		Assert.True(P.Shown("TextMesh"));
-		Assert.Equal("BombLabel", P.C<SpriteRenderer>("TextMesh").sprite.name);
-		float scale = P.O("TextMesh").transform.localScale.x;
-		P.Wait(0.1f);
-		Assert.True(P.O("TextMesh").transform.localScale.x > scale);
-		float a = P.C<SpriteRenderer>("shieldLight").material.color.a;
-		P.Wait(0.2f);
-		Assert.NotEqual(a, P.C<SpriteRenderer>("shieldLight").material.color.a);
-		P.NoErrors();
+		Assert.True(Play.LM.bombActive);
+		Assert.True(Play.Shown("TextMesh"));
+		Assert.Equal("BombLabel", Play.Get<SpriteRenderer>("TextMesh").sprite.name);
+		float scale = Play.Find("TextMesh").transform.localScale.x;
+		Play.Wait(0.1f);
+		Assert.True(Play.Find("TextMesh").transform.localScale.x > scale);
+		float a = Play.Get<SpriteRenderer>("shieldLight").material.color.a;
+		Play.Wait(0.2f);
+		Assert.NotEqual(a, Play.Get<SpriteRenderer>("shieldLight").material.color.a);
+		Play.NoErrors();
 	}
 }
 

@@ -10,7 +10,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-static class P
+static class Play
 {
 	public static string Dir;
 	/// <summary>Called after each frame run by Until.</summary>
@@ -54,13 +54,13 @@ static class P
 		return d;
 	}
 
-	public static GameObject O(string name) => Engine.Lookup(name);
-	public static T C<T>(string name) => O(name).GetComponent<T>();
-	public static LevelManager LM => C<LevelManager>("LevelManager");
-	public static GameManager GM => C<GameManager>("LevelManager");
-	public static PCMovement PC => C<PCMovement>("PC");
+	public static GameObject Find(string name) => Engine.Lookup(name);
+	public static T Get<T>(string name) => Find(name).GetComponent<T>();
+	public static LevelManager LM => Get<LevelManager>("LevelManager");
+	public static GameManager GM => Get<GameManager>("LevelManager");
+	public static PCMovement PC => Get<PCMovement>("PC");
 	public static string State => GM.GameState;
-	public static string Text(string name) => C<TextMesh>(name).text;
+	public static string Text(string name) => Get<TextMesh>(name).text;
 	public static bool Shown(string name) => Host.Show(name).Contains(": shown");
 	public static void Tap(string name) => Host.Tap(name);
 	public static void Wait(float s) => Engine.Run(s);
@@ -80,7 +80,7 @@ static class P
 		if (State == "MainMenu") { Tap("PlayMenuButton"); Wait(0.1f); }
 		foreach (var b in boxes) Tap(b);
 		Tap("Play");
-		Assert.True(Until(() => State == "InGame" && O("PC").activeInHierarchy, 2));
+		Assert.True(Until(() => State == "InGame" && Find("PC").activeInHierarchy, 2));
 		Engine.Frame();
 	}
 
@@ -88,15 +88,15 @@ static class P
 	public static bool TakeCoin()
 	{
 		int score = LM.score;
-		if (!Until(() => State != "InGame" || O("Points(Clone)") is GameObject c && c.GetComponent<SpriteRenderer>().enabled, 5)) return false;
+		if (!Until(() => State != "InGame" || Find("Points(Clone)") is GameObject c && c.GetComponent<SpriteRenderer>().enabled, 5)) return false;
 		if (State != "InGame") return false;
-		Fly(O("Points(Clone)").transform.position);
+		Fly(Find("Points(Clone)").transform.position);
 		return Until(() => LM.score > score && !PC.moving || State != "InGame", 3) && LM.score > score;
 	}
 
 	/// <summary>Taps the base nearest to the point.</summary>
 	public static void Fly(Vector3 at) =>
-		Tap(Enumerable.Range(1, 5).Select(i => O("Base" + i)).OrderBy(b => Vector2.Distance(b.transform.position, at)).First().name);
+		Tap(Enumerable.Range(1, 5).Select(i => Find("Base" + i)).OrderBy(b => Vector2.Distance(b.transform.position, at)).First().name);
 
 	/// <summary>Takes coins until the score reaches n (or the round ends).</summary>
 	public static void Score(int n)
