@@ -762,7 +762,7 @@ public class LevelManager : MonoBehaviour
 	// Random number for easter egg
 	private int chooseTitle()
 	{
-		return UnityEngine.Random.Range(0, 10);
+		return Random.Range(0, 10);
 	}
 	
 	// How money is incremented, could be improved to be a wallet... but need to think

@@ -48,7 +48,7 @@ public class TimerData : MonoBehaviour
     {
         if (spawnedBar != null)
             {
-                UnityEngine.Object.Destroy(spawnedBar.gameObject);
+                Destroy(spawnedBar.gameObject);
             }
 
         
@@ -66,7 +66,7 @@ public class TimerData : MonoBehaviour
         // seconds.
         if (spawnedBar != null)
         {
-            UnityEngine.Object.Destroy(spawnedBar.gameObject);
+            Destroy(spawnedBar.gameObject);
         }
 
         spawnedBar = Instantiate(powerBar, transform.position, transform.rotation) as GameObject;
