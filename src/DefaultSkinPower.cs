@@ -5,7 +5,7 @@ public class DefaultSkinPower : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-	    // Every skin sets the same coin values, so the last skin to start sets them for all.
+	    // Coin values for this skin: a coin is worth 10, and each increase adds 5.
 	    LevelManager.coinValue = 10;
         LevelManager._increaseCoinValue = 5;
         GetComponentInParent<PCMovement>().speed = 40;
